@@ -1,3 +1,4 @@
+using Startron.RockBlaster;
 using System;
 
 namespace Startron

@@ -1,3 +1,4 @@
+using Startron.RockBlaster;
 namespace Startron
 {
     /// <summary>

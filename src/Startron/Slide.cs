@@ -4,7 +4,7 @@ using Microsoft;
 
 namespace Startron
 {
-	class IntroSlide
+	class Slide
 	{
 		/// <summary>
 		/// hasImage1 or not
@@ -36,26 +36,26 @@ namespace Startron
 
 		public string topLine, middleLine, bottomLine;
 
-		public IntroSlide(byte mode, string topLine, string middleLine, string bottomLine, short displayFor)
+		public Slide(byte mode, string topLine, string middleLine, string bottomLine, short displayFor)
 		{
 			// No pictures are given here, so all three hasImage flags keep their default of false.
 			Initialise(mode, topLine, middleLine, bottomLine, null, null, null, displayFor);
 		}
 
-		public IntroSlide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short displayFor)
+		public Slide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short displayFor)
 		{
 			Initialise(mode, topLine, middleLine, bottomLine, image1, null, null, displayFor);
 			hasImage1 = image1 != null;
 		}
 
-		public IntroSlide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short[,] image2, short displayFor)
+		public Slide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short[,] image2, short displayFor)
 		{
 			Initialise(mode, topLine, middleLine, bottomLine, image1, image2, null, displayFor);
 			hasImage1 = image1 != null;
 			hasImage2 = image2 != null;
 		}
 
-		public IntroSlide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short[,] image2, short[,] image3, short displayFor)
+		public Slide(byte mode, string topLine, string middleLine, string bottomLine, short[,] image1, short[,] image2, short[,] image3, short displayFor)
 		{
 			// Each hasImage flag is true exactly when the matching picture is non-null; a null
 			// argument leaves its flag false.
