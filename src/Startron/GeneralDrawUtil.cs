@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Startron
 {
-    class DrawUtil
+    class GeneralDrawUtil
     {
         static byte[,] circleBuffer = new byte[64,64];
         static short screenWidth;
@@ -1067,12 +1067,10 @@ namespace Startron
                     chosenCharacter = '║';
                 }
 
-                // The background follows the same rule as DrawTile: on a planet DarkRed when lit
-                // and Red otherwise; in space LightGrey when lit and DarkGrey otherwise.
+                // The background follows the same rule as DrawTile: the lit or dark ground colour
+                // of the body being drawn.
                 DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, 
-                    (short)(GameState.onPlanet ? 
-                    lit ? ConsoleColors.DarkRed : ConsoleColors.Red 
-                    : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 
+                    (lit ? GameState.litGroundColour : GameState.darkGroundColour), 
                     chosenCharacter, x, y);
             }
             else
@@ -1134,13 +1132,13 @@ namespace Startron
                     chosenCharacter = '│';
                 }
 
-                DrawCharacter((short)ConsoleColors.Blue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), chosenCharacter, x, y);
+                DrawCharacter((short)ConsoleColors.Blue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), chosenCharacter, x, y);
             }
         }
 
         /// <summary>
-        /// Most tiles share one background rule: on a planet DarkRed when lit and Red otherwise; in
-        /// space LightGrey when lit and DarkGrey otherwise. Tile values with no case draw nothing
+        /// Most tiles share one background rule: GameState.litGroundColour when lit and
+        /// darkGroundColour otherwise. Tile values with no case draw nothing
         /// and leave the cell unchanged.
         /// </summary>
         public static void DrawTile(byte tile, int x, int y, bool lit)
@@ -1148,46 +1146,46 @@ namespace Startron
             switch (tile)
             {
                 case 1: // COMET WATER STUFF
-                    DrawCharacter((short)ConsoleColors.DarkBlue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '≈', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkBlue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≈', x, y);
                     break;
                 case 2: // Grass
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'α', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'α', x, y);
                     break;
                 case 3: // Base wall
-                    DrawCharacter((short)ConsoleColors.DarkMagenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkMagenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 4: // Hedge
-                    DrawCharacter((short)ConsoleColors.Green, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter((short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 5: // Hedge
-                    DrawCharacter((short)ConsoleColors.White, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter((short)ConsoleColors.White, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 6: // Air in a room/not outside
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '≡', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≡', x, y);
                     break;
                 case 7: // Portal Off
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.DarkRed), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.DarkRed), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 8: // Portal On
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.MintGreen), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '•', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.MintGreen), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 9: // Fire
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkBlue : ConsoleColors.Blue), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkBlue : ConsoleColors.Blue), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 10: // Dark spot
-                    DrawCharacter((short)ConsoleColors.Yellow, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '•', x, y);
+                    DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 11:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkMagenta : ConsoleColors.Magenta), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '░', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkMagenta : ConsoleColors.Magenta), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '░', x, y);
                     break;
                 case 12: // Diamond
-                    DrawCharacter((short)(ConsoleColors.White), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '♦', x, y);
+                    DrawCharacter((short)(ConsoleColors.White), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♦', x, y);
                     break;
                 case 13: // Railing
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Green : ConsoleColors.Yellow), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.Green : ConsoleColors.Yellow), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 14:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '•', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 16: // Star field
                     // Tiles 16, 17, 35, 131, 140 and 142 pick colours at random on every call, so
@@ -1206,43 +1204,43 @@ namespace Startron
                     DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)ConsoleColors.DarkBlue, '◘', x, y);
                     break;
                 case 33: // Bed, white in space, dark red on planet
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 34: // Base Wall
-                    DrawCharacter((short)ConsoleColors.DarkMagenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkMagenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 35: // Flower
-                    DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▲', x, y);
+                    DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▲', x, y);
                     break;
                 case 36: // Bed, top
-                    DrawCharacter((short)ConsoleColors.White, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter((short)ConsoleColors.White, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 37: // Bed
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 38: // Bed, top
-                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.DarkRed, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.DarkRed, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 39: // Bed, top
-                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.MintGreen, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 40: // Bed, top
-                    DrawCharacter(lit ? (short)ConsoleColors.DarkBlue : (short)ConsoleColors.Blue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkBlue : (short)ConsoleColors.Blue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 41: // Bed, top
-                    DrawCharacter((short)ConsoleColors.Yellow, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 42:
                     DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)(lit == true ? ConsoleColors.DarkRed : ConsoleColors.Magenta), '◘', x, y);
                     break;
                 case 43:
-                    DrawCharacter((short)ConsoleColors.White, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), ':', x, y);
+                    DrawCharacter((short)ConsoleColors.White, (lit ? GameState.litGroundColour : GameState.darkGroundColour), ':', x, y);
                     break;
                 case 44:
-                    DrawCharacter(lit ? (short)ConsoleColors.Green : (short)ConsoleColors.Yellow, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Green : (short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 45:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▬', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 46:
                     DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)ConsoleColors.Black, '◘', x, y);
@@ -1254,19 +1252,19 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.DarkGrey, (short)ConsoleColors.Black, '▒', x, y);
                     break;
                 case 94:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 95:
                     DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), '▓', x, y);
                     break;
                 case 96:
-                    DrawCharacter((short)ConsoleColors.MintGreen, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'α', x, y);
+                    DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'α', x, y);
                     break;
                 case 97:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '☺', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '☺', x, y);
                     break;
                 case 98:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '█', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
                     break;
                 case 99: // Water
                     DrawCharacter((short)ConsoleColors.Black, (short)ConsoleColors.Red, lit == true ? '░' : '▓', x, y);
@@ -1282,23 +1280,23 @@ namespace Startron
                     break;
                 case 103: // Work station
                 case 121:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '⌂', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '⌂', x, y);
                     break;
                 case 104: // Info sign
                     // The background alternates between red and blue with GameState.flash.
                     DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), GameState.flash == true ? (short)ConsoleColors.Red : (short)ConsoleColors.Blue, '◘', x, y);
                     break;
                 case 105: // Metal Plating 1
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'Æ', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'Æ', x, y);
                     break;
                 case 106: // Metal Plating 2
-                    DrawCharacter((short)ConsoleColors.Blue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '¶', x, y);
+                    DrawCharacter((short)ConsoleColors.Blue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '¶', x, y);
                     break;
                 case 107: // Metal Plating 3
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'Å', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'Å', x, y);
                     break;
                 case 108: // Metal Plating 4
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '∩', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '∩', x, y);
                     break;
                 case 109: // Cake
                     DrawCharacter((short)ConsoleColors.DarkBlue, lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, '♦', x, y);
@@ -1307,27 +1305,27 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.DarkBlue, (short)ConsoleColors.Blue, '≡', x, y);
                     break;
                 case 111: // Rune
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'Ω', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'Ω', x, y);
                     break;
                 case 112: // Energy arrow north
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '↑', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↑', x, y);
                     break;
                 case 113: // Energy arrow east
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '→', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '→', x, y);
                     break;
                 case 114: // Energy arrow south
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '↓', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↓', x, y);
                     break;
                 case 115: // Energy arrow west
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '←', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '←', x, y);
                     break;
                 case 116: // Energy arrow north/south
                 case 117:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '↕', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↕', x, y);
                     break;
                 case 118: // Energy arrow east/west
                 case 119:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '↔', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↔', x, y);
                     break;
                 case 120: // Mine cart
                     DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '◙', x, y);
@@ -1336,54 +1334,54 @@ namespace Startron
                     DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '∩', x, y);
                     break;
                 case 123: // Barrier
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'ß', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ß', x, y);
                     break;
                 case 124: // Food spiral
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '8', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '8', x, y);
                     break;
                 case 128:
-                    DrawCharacter((short)ConsoleColors.MintGreen, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'δ', x, y);
+                    DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'δ', x, y);
                     break;
                 case 129: // Light collector
-                    DrawCharacter((short)ConsoleColors.White, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '☼', x, y);
+                    DrawCharacter((short)ConsoleColors.White, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '☼', x, y);
                     break;
                 case 130: // Light collector, upside down
-                    DrawCharacter((short)ConsoleColors.DarkMagenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▄', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkMagenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▄', x, y);
                     break;
                 case 131: // Cacti
-                    DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '♠', x, y);
+                    DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♠', x, y);
                     break;
                 case 132:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▒', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▒', x, y);
                     break;
                 case 133: // Barrier
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Blue : (short)ConsoleColors.Magenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '≡', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.Blue : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≡', x, y);
                     break;
                 case 134: // Rock
-                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '█', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
                     break;
                 case 135: // Crate
-                    DrawCharacter((short)ConsoleColors.MintGreen, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '*', x, y);
+                    DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '*', x, y);
                     break;
                 case 136: // Square barrier
-                    DrawCharacter((short)ConsoleColors.DarkBlue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '■', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkBlue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 137: // Plant
-                    DrawCharacter((short)ConsoleColors.Yellow, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '*', x, y);
+                    DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '*', x, y);
                     break;
                 case 138: // Rock
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'σ', x, y);
+                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'σ', x, y);
                     break;
                 case 139: // Rock #
                     // The shared background expression is passed here as the front colour. The
                     // two-colour overload leaves the cell's background untouched.
-                    DrawCharacter((short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '#', x, y);
+                    DrawCharacter((lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 140: // Plant
                     DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Yellow, (short)ConsoleColors.Magenta, '░', x, y);
                     break;
                 case 141: // Water
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▄', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▄', x, y);
                     break;
                 case 142: // Bolt receiver
                     DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, random.Next(2) == 0 ? (short)ConsoleColors.Blue : (short)ConsoleColors.DarkBlue, '◘', x, y);
@@ -1397,46 +1395,46 @@ namespace Startron
                     DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (short)ConsoleColors.DarkGrey, '░', x, y);
                     break;
                 case 204:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.MintGreen : ConsoleColors.Green), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'ç', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.MintGreen : ConsoleColors.Green), (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ç', x, y);
                     break;
                 case 205:
-                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.DarkRed, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '▲', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.DarkRed, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▲', x, y);
                     break;
                 case 240:
-                    DrawCharacter(lit ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '☼', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '☼', x, y);
                     break;
                 case 241:
-                    DrawCharacter(lit ? (short)ConsoleColors.LightBlue : (short)ConsoleColors.Blue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '»', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.LightBlue : (short)ConsoleColors.Blue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '»', x, y);
                     break;
                 case 243:
-                    DrawCharacter(lit ? (short)ConsoleColors.Yellow : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '♀', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Yellow : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♀', x, y);
                     break;
                 case 244:
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '♦', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♦', x, y);
                     break;
                 case 245:
                     DrawCharacter(lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, '≡', x, y);
                     break;
                 case 246:
-                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'S', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'S', x, y);
                     break;
                 case 247:
-                    DrawCharacter(lit ? (short)ConsoleColors.Magenta : (short)ConsoleColors.Blue, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'ö', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Magenta : (short)ConsoleColors.Blue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ö', x, y);
                     break;
                 case 248:
                     DrawCharacter((short)ConsoleColors.Red, lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, '@', x, y);
                     break;
                 case 249:
-                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'æ', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'æ', x, y);
                     break;
                 case 250:
-                    DrawCharacter((short)ConsoleColors.Black, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'τ', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'τ', x, y);
                     break;
                 case 251:
-                    DrawCharacter((short)ConsoleColors.Yellow, (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), 'ä', x, y);
+                    DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ä', x, y);
                     break;
                 case 252: // Boost Lights
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (short)(GameState.onPlanet ? lit ? ConsoleColors.DarkRed : ConsoleColors.Red : lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), '≈', x, y);
+                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≈', x, y);
                     break;
             }
         }

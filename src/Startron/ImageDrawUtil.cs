@@ -1,0 +1,7 @@
+namespace Startron;
+
+/// <summary>
+/// Drawing of images, scenes and portraits. Everything else comes from GeneralDrawUtil.
+/// </summary>
+class ImageDrawUtil : GeneralDrawUtil {
+}
