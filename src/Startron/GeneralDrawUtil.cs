@@ -298,6 +298,60 @@ namespace Startron
             }
         }
 
+        public static void DrawCentreText(String text, int xStart, int yStart, char highlightCharacter)
+        {
+            DrawText(text, xStart - (text.Length / 2), yStart, highlightCharacter);
+        }
+
+        public static void DrawRightText(String text, int xStart, int yStart, char highlightCharacter)
+        {
+            DrawText(text, xStart - (text.Length - 1), yStart, highlightCharacter);
+        }
+
+        /// <summary>
+        /// Like DrawText in the given front colour. Backgrounds stay and '₧' cells are skipped.
+        /// </summary>
+        public static void DrawColouredText(String text, Int16 frontColour, int xStart, int yStart)
+        {
+            for (int x = 0; x < text.Length; x++)
+            {
+                if (text[x] != (char)8359)
+                {
+                    DrawCharacter(frontColour, text[x], xStart + x, yStart);
+                }
+            }
+        }
+
+        /// <summary>
+        /// DrawButton for "<br/>"-separated lines: the box fits the longest line and has one row
+        /// above and below the text.
+        /// </summary>
+        public static void DrawMultilineButton(String text, Int16 backColour, int xStart, int yStart, int padding)
+        {
+            string[] lines = text.Split(new string[] { "<br/>" }, StringSplitOptions.None);
+
+            DrawBox(backColour, xStart, yStart, xStart + lines.Max(line => line.Length) + 2 + (padding * 2), yStart + lines.Length + 2);
+            DrawMultilineText(text, xStart + 1 + padding, yStart + 1);
+        }
+
+        /// <summary>
+        /// Shows the columns xStart to xEnd - 1 of the text running right to left, one step per
+        /// GameState.marqueeIndex, with a window's width of blanks between repeats. A null text
+        /// draws nothing.
+        /// </summary>
+        public static void DrawMarquee(String text, int xStart, int yStart, int xEnd)
+        {
+            if (text != null)
+            {
+                text += new string(' ', xEnd - xStart);
+
+                for (int x = xStart; x < xEnd; x++)
+                {
+                    DrawCharacter((short)ConsoleColors.White, text[(GameState.marqueeIndex + x - xStart) % text.Length], x, yStart);
+                }
+            }
+        }
+
         /// <summary>
         /// xEnd and yEnd are exclusive. Corners use half blocks for a rounded look. Inner cells get
         /// a blank with the colour as background and keep their front colour.
@@ -1612,6 +1666,12 @@ namespace Startron
                     DrawText("▒▓▓░▒▓", x, y + 1);
                     DrawText("▓░▓▒▓▒", x, y + 2);
                     DrawText("▒▓▓▓░▓", x, y + 3);
+                    break;
+                case 26: // Administrator
+                    DrawText(" ▄▄▄▄ ", x, y);
+                    DrawText("(⌐■_■)", x, y + 1);
+                    DrawText("/|══|\\", x, y + 2);
+                    DrawText(" |__| ", x, y + 3);
                     break;
 
             }

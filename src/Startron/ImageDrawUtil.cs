@@ -4,4 +4,10 @@ namespace Startron;
 /// Drawing of images, scenes and portraits. Everything else comes from GeneralDrawUtil.
 /// </summary>
 class ImageDrawUtil : GeneralDrawUtil {
+  /// <summary>
+  /// The flag's meaning is unknown; its one caller passes false, and the scene is drawn as usual.
+  /// </summary>
+  public static void DrawScene(string[] scene,bool flag) {
+    DrawScene(scene);
+  }
 }

@@ -9,24 +9,24 @@ namespace Startron
     {
         public static void Draw()
         {
-            DrawApi.DrawScene(Image.arcadeScene);
+            ImageDrawUtil.DrawScene(Resource.arcadeScene);
             // Outer box one cell larger on each side forms the border; the inner box clears the
             // play area.
-            DrawApi.DrawBox(15, GameState.midScreenX - 41, GameState.midScreenY - 21, GameState.midScreenX + 41, GameState.midScreenY + 21);
+            GeneralDrawUtil.DrawBox(15, GameState.midScreenX - 41, GameState.midScreenY - 21, GameState.midScreenX + 41, GameState.midScreenY + 21);
 
-            DrawApi.DrawBox(0, GameState.midScreenX - 40, GameState.midScreenY - 20, GameState.midScreenX + 40, GameState.midScreenY + 20);
+            GeneralDrawUtil.DrawBox(0, GameState.midScreenX - 40, GameState.midScreenY - 20, GameState.midScreenX + 40, GameState.midScreenY + 20);
 
-            DrawApi.DrawText(Text.GetText("rockBlaster"), GameState.midScreenX - 40, GameState.midScreenY - 22);
-            DrawApi.DrawRightText(Text.GetText("score") + RockBlasterGameState.points.ToString(), GameState.midScreenX + 40, GameState.midScreenY - 22);
-            DrawApi.DrawRightText(Text.GetText("highScore") + GameState.rockBlasterHighScore.ToString(), GameState.midScreenX + 40, GameState.midScreenY + 21);
-            DrawApi.DrawText(Text.GetText("leave"), GameState.midScreenX - 40, GameState.midScreenY + 21, 0);
+            GeneralDrawUtil.DrawText(GameState.text.GetText("rockBlaster"), GameState.midScreenX - 40, GameState.midScreenY - 22);
+            GeneralDrawUtil.DrawRightText(GameState.text.GetText("score") + RockBlasterGameState.points.ToString(), GameState.midScreenX + 40, GameState.midScreenY - 22);
+            GeneralDrawUtil.DrawRightText(GameState.text.GetText("highScore") + GameState.rockBlasterHighScore.ToString(), GameState.midScreenX + 40, GameState.midScreenY + 21);
+            GeneralDrawUtil.DrawText(GameState.text.GetText("leave"), GameState.midScreenX - 40, GameState.midScreenY + 21, 'l');
 
             int screenStartX = GameState.midScreenX - 40;
             int screenStartY = GameState.midScreenY - 20;
 
             if (RockBlasterGameState.alive)
             {
-                DrawApi.DrawCharacter(color: (short)15, character: DrawApi.GetArrow4(RockBlasterGameState.shipDirection), x: screenStartX + RockBlasterGameState.shipX, y: screenStartY + RockBlasterGameState.shipY);
+                GeneralDrawUtil.DrawCharacter((short)15, GeneralDrawUtil.GetArrow4(RockBlasterGameState.shipDirection), screenStartX + RockBlasterGameState.shipX, screenStartY + RockBlasterGameState.shipY);
 
                 foreach (Bullet b in RockBlasterGameState.bullets)
                 {
@@ -34,7 +34,7 @@ namespace Startron
                     {
                         if (b.ticks > 0)
                         {
-                            DrawApi.DrawCharacter(color: (short)15, character: '∙', x: screenStartX + b.x, y: screenStartY + b.y);
+                            GeneralDrawUtil.DrawCharacter((short)15, '∙', screenStartX + b.x, screenStartY + b.y);
                         }
                     }
                 }
@@ -49,20 +49,20 @@ namespace Startron
                             // box derived the same way.
                             int hitBoxSize = (r.health > 5 ? 6 : 3);
                             // The boundary arguments keep rock drawing inside the play area frame.
-                            DrawApi.DrawRock(fg: 15, bg: 0, x: screenStartX + (int)r.x, y: screenStartY + (int)r.y, boxSize: hitBoxSize, character: '█', angle: r.angle, boundaryMaxY: GameState.midScreenY + 20, boundaryMinY: GameState.midScreenY - 20, boundaryMinX: GameState.midScreenX - 40, boundaryMaxX: GameState.midScreenX + 40);
+                            GeneralDrawUtil.DrawRock(15, 0, screenStartX + (int)r.x, screenStartY + (int)r.y, hitBoxSize, '█', r.angle, GameState.midScreenY - 20, GameState.midScreenY + 20, GameState.midScreenX - 40, GameState.midScreenX + 40);
                         }
                     }
                 }
             } else
             {
-                DrawApi.DrawCentreText(Text.GetText("gameOver"), GameState.midScreenX, GameState.midScreenY - 4);
+                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("gameOver"), GameState.midScreenX, GameState.midScreenY - 4);
                 // Score line is shown only when the last run scored, so the first screen shows no
                 // score.
                 if (RockBlasterGameState.points > 0)
                 {
-                    DrawApi.DrawCentreText(Text.GetText("score") + RockBlasterGameState.points.ToString(), GameState.midScreenX, GameState.midScreenY - 2);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("score") + RockBlasterGameState.points.ToString(), GameState.midScreenX, GameState.midScreenY - 2);
                 }
-                DrawApi.DrawCentreText(Text.GetText("pressSpace"), GameState.midScreenX, GameState.midScreenY + 6);
+                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("pressSpace"), GameState.midScreenX, GameState.midScreenY + 6);
             }
         }
     }

@@ -1,8 +1,9 @@
 using System;
+using Graphics2D = Startron.GeneralDrawUtil;
 
-namespace Game.Spacejack
+namespace Startron.Sprock
 {
-    class SpacejackDrawUtil
+    class MiniGameDrawUtil
     {
         /// <summary>
         /// Draws a card face centred on (x, y). card is an index into a 52-card deck, and sideways
@@ -32,7 +33,7 @@ namespace Game.Spacejack
             // and 5 / 2 = 2.
             x -= width / 2;
             y -= height / 2;
-            Graphics2D.DrawRoundedBox(15, x, y, x + width, y + height);
+            Graphics2D.DrawBox(15, x, y, x + width, y + height);
 
             // Deck colour
             short colour;
@@ -356,7 +357,7 @@ namespace Game.Spacejack
         /// Draws a card back centred on (x, y), using the same sizes as the face so that a face and
         /// a back at the same position line up exactly.
         /// </summary>
-        public static void DrawingPlayingCardBack(int x, int y, bool sideways, short colour)
+        public static void DrawingPlayingCardBack(int x, int y, bool sideways = false, short colour = 4)
         {
             int width, height;
             if (sideways)
@@ -375,7 +376,7 @@ namespace Game.Spacejack
             // 10).
             x -= width / 2;
             y -= height / 2;
-            Graphics2D.DrawRoundedBox(15, x, y, x + width, y + height);
+            Graphics2D.DrawBox(15, x, y, x + width, y + height);
 
             // The loops start one cell inside the box's left and top edge and stop short of the
             // right and bottom edge, which keeps the pattern inside the rounded border.
