@@ -40,14 +40,14 @@ namespace Startron
                 {
                     // A neighbour index of -1 means there is no system in that direction, so the
                     // key only beeps an error.
-                    if(system.north > -1)
+                    if(system.n > -1)
                     {
                         // A jump needs at least one petroop. At zero the jump is refused with a
                         // warning, so petroop never goes below zero here.
                         if(GameState.petroop > 0)
                         {
                             beeper.BeepMessage();
-                            GameState.inSystem = system.north;
+                            GameState.inSystem = system.n;
                             GameState.systemAvailable = false;
                             UsePetroop();
                         }
@@ -64,12 +64,12 @@ namespace Startron
                 }
                 else if(input.downKey && GameState.systemAvailable)
                 {
-                    if(system.south > -1)
+                    if(system.s > -1)
                     {
                         if(GameState.petroop > 0)
                         {
                             beeper.BeepMessage();
-                            GameState.inSystem = system.south;
+                            GameState.inSystem = system.s;
                             GameState.systemAvailable = false;
                             UsePetroop();
                         }
@@ -86,12 +86,12 @@ namespace Startron
                 }
                 else if(input.leftKey && GameState.systemAvailable)
                 {
-                    if(system.west > -1)
+                    if(system.w > -1)
                     {
                         if(GameState.petroop > 0)
                         {
                             beeper.BeepMessage();
-                            GameState.inSystem = system.west;
+                            GameState.inSystem = system.w;
                             GameState.systemAvailable = false;
                             UsePetroop();
                         }
@@ -108,12 +108,12 @@ namespace Startron
                 }
                 else if(input.rightKey && GameState.systemAvailable)
                 {
-                    if(system.east > -1)
+                    if(system.e > -1)
                     {
                         if(GameState.petroop > 0)
                         {
                             beeper.BeepMessage();
-                            GameState.inSystem = system.east;
+                            GameState.inSystem = system.e;
                             GameState.systemAvailable = false;
                             UsePetroop();
                         }

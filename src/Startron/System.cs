@@ -26,11 +26,29 @@ class System {
   /// </summary>
   public Entity[] entities=new Entity[0];
 
+  /// <summary>
+  /// The star types from brightest to dimmest, the order in which an energy funnel drains a sun.
+  /// </summary>
+  static readonly byte[] dimmer={
+    SystemConstants.systemWhite,SystemConstants.systemYellow,SystemConstants.systemOrange,SystemConstants.systemRed,
+    SystemConstants.systemRedDwarf,SystemConstants.systemDwarf,SystemConstants.systemLightDwarf,6,SystemConstants.systemGreyDwarf
+  };
+
   public System(string name,byte type,byte flag,int x,int y) {
     this.name=name;
     this.type=type;
     this.flag=flag;
     this.x=x;
     this.y=y;
+  }
+
+  /// <summary>
+  /// Makes the star one step dimmer: white, yellow, orange, red, red dwarf, dwarf, light dwarf,
+  /// type 6, grey dwarf, then no sun at all (a planet system). A star type not in that list goes
+  /// straight to grey dwarf.
+  /// </summary>
+  public void Downgrade() {
+    int step=global::System.Array.IndexOf(dimmer,type);
+    type=step < 0 ? SystemConstants.systemGreyDwarf : step < dimmer.Length - 1 ? dimmer[step + 1] : SystemConstants.systemPlanet;
   }
 }
