@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Startron;
 
 /// <summary>
@@ -24,6 +26,7 @@ class Entity {
   /// <summary>
   /// The copy of map that one production tick writes into.
   /// </summary>
+  [JsonIgnore]
   public byte[,] tempMap;
   /// <summary>
   /// Stock delivered by yards, in the same layout as GameState.inventory.
@@ -37,10 +40,17 @@ class Entity {
   /// <summary>
   /// The body a pirate is chasing; null when none.
   /// </summary>
+  [JsonIgnore]
   public Entity target;
   public bool varA;
   public int varB, varC;
   public byte varD;
+
+  /// <summary>
+  /// For loading a save, which fills every field.
+  /// </summary>
+  Entity() {
+  }
 
   public Entity(string name,byte type,byte subType,int distance,int angle) {
     this.name=name;

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 namespace Startron {
   class ProgramUtil {
@@ -36,6 +37,18 @@ namespace Startron {
     /// </summary>
     public static double ATanFull(double x,double y) {
       return WrapValue(Math.Atan2(x,y) * (180D / Math.PI));
+    }
+
+    /// <summary>
+    /// Starts writing the cosmos unless a save is already running.
+    /// </summary>
+    public static void Save() {
+      if (WriteUtil.saveThread==null || WriteUtil.saveThread.IsCompleted) {
+        WriteUtil.saveThread=WriteUtil.GetNewSaveThread();
+      }
+      if (WriteUtil.saveThread.Status==TaskStatus.Created) {
+        WriteUtil.saveThread.Start();
+      }
     }
   }
 }

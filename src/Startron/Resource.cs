@@ -83,6 +83,11 @@ namespace Startron
         public static Texture[] textures;
 
         /// <summary>
+        /// Light and dark grey, the dust colours of grey planets.
+        /// </summary>
+        public static short greyPlanetside1 = 7, greyPlanetside2 = 8;
+
+        /// <summary>
         /// Loads everything in one pass. It is not safe to call twice: the BUILDING_IMAGES Add
         /// calls throw on keys already present.
         /// </summary>

@@ -25,6 +25,12 @@ class Transmission {
   /// </summary>
   public int systemIndex=-1, entityIndex=-1;
 
+  /// <summary>
+  /// For loading a save.
+  /// </summary>
+  Transmission() {
+  }
+
   public Transmission(byte frame,string text) {
     this.frame=frame;
     this.text=text;
