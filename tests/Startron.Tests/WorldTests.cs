@@ -1,29 +1,9 @@
 using System;
-using System.Reflection;
 using Xunit;
+using static Startron.Tests.TestUtil;
 
 namespace Startron.Tests {
   public class WorldTests {
-    static readonly Beeper beeper=new Beeper();
-
-    /// <summary>
-    /// Sets a processor's last-update times back to 0, so each of its timed blocks runs on the
-    /// next call.
-    /// </summary>
-    static void Ready(Type processor) {
-      foreach (FieldInfo field in processor.GetFields(BindingFlags.NonPublic | BindingFlags.Static)) {
-        if (field.FieldType==typeof(long)) {
-          field.SetValue(null,0L);
-        }
-      }
-    }
-
-    static Input Keys(Action<Input> press) {
-      var input=new Input();
-      press(input);
-      return input;
-    }
-
     /// <summary>
     /// One frame on the body with a production tick in it.
     /// </summary>
