@@ -214,6 +214,10 @@ namespace Startron
                             // visit.
                             inEntity.lastPlayerX = GameState.bodyPosX;
                             inEntity.lastPlayerY = GameState.bodyPosY;
+
+                            // The camera follows, keeping the ship in the middle half of the screen.
+                            GameState.camPosX = Math.Clamp(GameState.camPosX, GameState.bodyPosX - GameState.halfMidScreenX, GameState.bodyPosX + GameState.halfMidScreenX);
+                            GameState.camPosY = Math.Clamp(GameState.camPosY, GameState.bodyPosY - GameState.halfMidScreenY, GameState.bodyPosY + GameState.halfMidScreenY);
                         }
                         
                         // Explode.
