@@ -90,15 +90,37 @@ class Graphics3DUtil {
     }
   }
 
+  /// <summary>
+  /// Only the part of the line inside the buffer is walked, so an end far off screen (a node right
+  /// at the camera projects to an endless height) costs no time.
+  /// </summary>
   public static void DrawLine(short c,int x1,int y1,int x2,int y2) {
-    int steps=Math.Max(Math.Abs(x2 - x1),Math.Abs(y2 - y1));
+    double dx=(double)x2 - x1, dy=(double)y2 - y1, from=0, to=1;
+    if (!Clip(x1,dx,screenWidth - 1,ref from,ref to) || !Clip(y1,dy,screenHeight * 2 - 1,ref from,ref to)) {
+      return;
+    }
+    double startX=x1 + dx * from, startY=y1 + dy * from;
+    int steps=(int)Math.Ceiling(Math.Max(Math.Abs(dx),Math.Abs(dy)) * (to - from));
     for (int i=0; i <= steps; i++) {
-      int x=steps == 0 ? x1 : x1 + (x2 - x1) * i / steps;
-      int y=steps == 0 ? y1 : y1 + (y2 - y1) * i / steps;
+      int x=(int)Math.Round(steps == 0 ? startX : startX + dx * (to - from) * i / steps);
+      int y=(int)Math.Round(steps == 0 ? startY : startY + dy * (to - from) * i / steps);
       if (x >= 0 && x < screenWidth && y >= 0 && y < screenHeight * 2) {
         pixels[x,y]=c;
       }
     }
+  }
+
+  /// <summary>
+  /// Narrows [from, to] to the part of start + t * delta that lies in [0, max].
+  /// </summary>
+  static bool Clip(double start,double delta,double max,ref double from,ref double to) {
+    if (delta == 0) {
+      return start >= 0 && start <= max;
+    }
+    double a=-start / delta, b=(max - start) / delta;
+    from=Math.Max(from,Math.Min(a,b));
+    to=Math.Min(to,Math.Max(a,b));
+    return from <= to;
   }
 
   /// <summary>

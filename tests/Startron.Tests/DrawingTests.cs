@@ -107,6 +107,20 @@ namespace Startron.Tests {
       Assert.Equal("          ",Row(screen,5));
     }
 
+    [Fact]
+    public void ALineToANodeAtTheCameraIsDrawnOnlyWhereItIsOnScreen() {
+      var screen=NewScreen(10,6);
+      Graphics3DUtil.SetUp(10,6);
+      Graphics3DUtil.ClearBuffers();
+      // A node at the camera projects to an endless height, which the line must not walk.
+      Graphics3DUtil.DrawLine(9,4,int.MinValue,4,11);
+      Graphics3DUtil.DrawScreenBuffer(0,0);
+
+      Assert.Equal("    █     ",Row(screen,0));
+      Assert.Equal("    █     ",Row(screen,5));
+      Assert.Equal(9,screen[4,5].FrontColour);
+    }
+
     static string Row(ConsoleUtil.ColouredChar[,] screen,int y) {
       var row="";
       for (int x=0; x < screen.GetLength(0); x++) {
