@@ -9,7 +9,7 @@ using static Startron.Tests.TestUtil;
 namespace Startron.Tests {
   public class StoryTests {
     [Fact]
-    public void TheMenuGeneratesOneCosmosSavesItAndPlaysItFromTheStart() {
+    public async Task TheMenuGeneratesOneCosmosSavesItAndPlaysItFromTheStart() {
       GameState.text=new Text("english");
       GameState.mode=Core.modeMenu;
       GameState.menuMode=0;
@@ -28,8 +28,8 @@ namespace Startron.Tests {
         // A second g while the cosmos is being made starts nothing.
         MenuProcessing.Process(Keys(i => i.gKey=true),beeper);
         Assert.Same(generation,WriteUtil.generationThread);
-        generation.Wait();
-        WriteUtil.saveThread.Wait();
+        await generation;
+        await WriteUtil.saveThread;
         Assert.False(GameState.cosmosExists);
 
         // The menu's check finds the saved cosmos once both tasks are swapped for new ones.
