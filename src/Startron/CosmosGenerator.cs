@@ -716,13 +716,13 @@ static class CosmosGenerator {
     return found;
   }
 
-  // One planet in ten, and always the home planet, gets a road pad in one corner of a side with
-  // a dwelling, a wall and two fuel pumps (126), mirrored as a bare pad on the other side. It
-  // sets one of the three ratings to 128.
+  // One planet in ten, and always the home planet, gets a road pad in one quarter of a side, well
+  // inside the round face, with a dwelling, a wall and two fuel pumps (126), mirrored as a bare
+  // pad on the other side. It sets one of the three ratings to 128.
   static void GeneratePlanetPetroopStation(Entity entity,bool first) {
     if (random.Next(10)==0 | first) {
-      int x=random.Next(2)==0 ? 124 : 4;
-      int y=random.Next(2)==0 ? 4 : 60;
+      int x=random.Next(2)==0 ? 84 : 44;
+      int y=random.Next(2)==0 ? 20 : 44;
       for (int i=-2; i <= 2; i++) {
         for (int j=-2; j <= 2; j++) {
           SetGround(entity,x + i,y + j,192);
