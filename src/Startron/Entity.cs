@@ -42,9 +42,6 @@ class Entity {
   /// </summary>
   [JsonIgnore]
   public Entity target;
-  public bool varA;
-  public int varB, varC;
-  public byte varD;
 
   /// <summary>
   /// For loading a save, which fills every field.
@@ -70,10 +67,9 @@ class Entity {
     tempMap=new byte[width,height];
   }
 
+  /// <summary>
+  /// The last four values are given by BodyProcessing but read by nothing in this version.
+  /// </summary>
   public Entity(string name,byte type,byte subType,int distance,int angle,bool varA,int varB,int varC,byte varD) : this(name,type,subType,distance,angle) {
-    this.varA=varA;
-    this.varB=varB;
-    this.varC=varC;
-    this.varD=varD;
   }
 }

@@ -14,14 +14,12 @@ class Map3D {
   /// A map with a ceiling has its lines hidden.
   /// </summary>
   public bool drawCeiling;
-  public bool drawFloor;
 
   public Map3D(int maxNodes,int maxFaces,int maxLines,bool drawCeiling,bool drawFloor) {
     nodes=new Node3D[maxNodes];
     faces=new Face3D[maxFaces];
     lines=new Line3D[maxLines];
     this.drawCeiling=drawCeiling;
-    this.drawFloor=drawFloor;
   }
 
   public void AddNode(double x,double z) {

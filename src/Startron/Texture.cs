@@ -7,7 +7,6 @@ namespace Startron;
 /// </summary>
 class Texture {
   public short[,] bitmap;
-  public int width, height;
   public byte bufferType;
   public bool hasCeiling;
   public bool drawFloor;
@@ -15,8 +14,6 @@ class Texture {
 
   public Texture(short[,] bitmap,int width,int height,byte bufferType,bool hasCeiling,bool drawFloor) {
     this.bitmap=bitmap;
-    this.width=width;
-    this.height=height;
     this.bufferType=bufferType;
     this.hasCeiling=hasCeiling;
     this.drawFloor=drawFloor;

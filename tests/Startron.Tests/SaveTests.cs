@@ -25,8 +25,9 @@ namespace Startron.Tests {
       Assert.Equal(16,Resource.items[47].GetLength(0));
       Assert.Equal(12,Resource.items[47].GetLength(1));
       for (int i=0; i < 23; i++) {
-        Assert.Equal(Resource.textures[i].width,Resource.textures[i].bitmap.GetLength(0));
-        Assert.Equal(Resource.textures[i].height,Resource.textures[i].bitmap.GetLength(1));
+        // Every texture is 32 wide and 32 high, but the display (8) and the maze's goal (16) are 48.
+        Assert.Equal(32,Resource.textures[i].bitmap.GetLength(0));
+        Assert.Equal(i==8 || i==16 ? 48 : 32,Resource.textures[i].bitmap.GetLength(1));
       }
       Assert.Equal(26,Constant.BUILDING_IMAGES.Count);
       Text text=new Text("english");
