@@ -589,7 +589,7 @@ namespace Startron
                                                         inEntity.map[x, y + h] = 15;
                                                     }
                                                 } 
-                                                else if ((GameState.levelAir >= 1 && GameState.levelAir <= 14) || (GameState.levelAir >= 16 && GameState.levelAir <= 97) || (GameState.levelAir >= 128 && GameState.levelAir <= 144)) 
+                                                else if (TileUtil.GetResourceFromTile(GameState.levelAir) != 0) 
                                                 {
                                                     byte resourceType = TileUtil.GetResourceFromTile(GameState.levelAir);
 

@@ -212,7 +212,7 @@ namespace Startron {
                             keys.Add((GameState.text.GetText("buildChoose"), '\0'));
                             keys.Add((GameState.text.GetText("buildNow"), '\0'));
                         }
-                        else if ((air >= 1 && air <= 14) || (air >= 16 && air <= 97) || (air >= 128 && air <= 144) || air >= 240) {
+                        else if (TileUtil.GetResourceFromTile(air) != 0 || air >= 240) {
                             keys.Add((GameState.text.GetText("pickUp"), '\0'));
                         }
                     }

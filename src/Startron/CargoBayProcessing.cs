@@ -43,10 +43,10 @@ namespace Startron {
         }
 
         /// <summary>
-        /// Puts one unit into the air cell under the ship, where that cell is free. The cell comes
-        /// from the ship's position as BodyProcessing works it out: half the map's width and a
-        /// quarter of its height are added, plus one side's width on the far side of a two-sided
-        /// body.
+        /// Puts one unit into the air cell under the ship, where that cell is free and has ground
+        /// under it (over void the unit would be cleared). The cell comes from the ship's position
+        /// as BodyProcessing works it out: half the map's width and a quarter of its height are
+        /// added, plus one side's width on the far side of a two-sided body.
         /// </summary>
         static void BeamDown(Beeper beeper) {
             if (AttributeUtil.Contains(GameState.damages, 4)) {
@@ -57,7 +57,7 @@ namespace Startron {
             Entity entity = GameUtil.GetCurrentEntity();
             int x = GameState.bodyPosX + entity.width / 2 + ((entity.type == 2 || entity.type == 3) && GameState.flipSide ? entity.width / 2 : 0);
             int y = GameState.bodyPosY + entity.height / 4 + entity.height / 2;
-            if (x < 0 || x >= entity.width || y < 0 || y >= entity.height || !TileUtil.TileIsEmpty(entity.map[x, y])) {
+            if (x < 0 || x >= entity.width || y < 0 || y >= entity.height || !TileUtil.TileIsEmpty(entity.map[x, y]) || entity.map[x, y - entity.height / 2] == 0) {
                 beeper.BeepError();
                 GameUtil.SetWarning(GameState.text.GetText("buildWarningNotClear"));
                 return;

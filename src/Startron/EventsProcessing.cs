@@ -53,7 +53,7 @@ namespace Startron
 				{
 					int entityIndex = random.Next(system.entities.Length);
 					Entity entity = system.entities[entityIndex];
-					if (entity.type >= 1 && entity.type <= 4)
+					if (entity != null && entity.type >= 1 && entity.type <= 4)
 					{
 						for (int count = 128; !landed && count > 0; count--)
 						{

@@ -293,7 +293,7 @@ class Game {
 
   private void ProcessGeneralGameplay(Input input) {
     if (!GameState.keyLock) {
-      if (input.escapeKey || input.qKey) {
+      if ((input.escapeKey || input.qKey) && !GameState.captainsLogOpen) {
         // The saving indicator lasts longer off Windows. The counter is only set here and is
         // counted down elsewhere.
         GameState.savingTick=ProgramUtil.isWindows ? (short)15 : (short)40;

@@ -6,14 +6,17 @@ namespace Startron
     /// </summary>
     class InventoryUtil
     {
-        public static void Give(short[,] inventory, byte resource)
+        public static bool Give(short[,] inventory, byte resource)
         {
-            Give(inventory, resource, 1);
+            return Give(inventory, resource, 1);
         }
-        public static void Give(short[,] inventory, byte resource, short amount)
+        /// <summary>
+        /// False when nothing was added.
+        /// </summary>
+        public static bool Give(short[,] inventory, byte resource, short amount)
         {
             // Type 0 marks a free slot, so it cannot be given.
-            if (resource == 0) return;
+            if (resource == 0) return false;
             bool added = false;
             for (int i = 0; i < inventory.GetLength(0) && !added; i++)
             {
@@ -41,7 +44,9 @@ namespace Startron
                         added2 = true;
                     }
                 }
+                return added2;
             }
+            return true;
         }
         public static bool Contains(short[,] inventory, byte resource)
         {

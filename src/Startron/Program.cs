@@ -64,6 +64,11 @@ namespace Startron {
           Thread.Sleep(1);
         }
       }
+      catch {
+        // The runtime prints the error after this, on the shell's own screen.
+        RestoreTerminal();
+        throw;
+      }
       finally {
         RestoreTerminal();
       }

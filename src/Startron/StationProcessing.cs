@@ -198,6 +198,8 @@ namespace Startron {
                 beeper.BeepAcknowledge();
                 dockedAt = null;
                 GameUtil.Transition(GameState.location, Core.perspectiveOverview);
+                // The body view runs next in this frame; the lock keeps it from acting on this l.
+                GameState.keyLock = true;
             }
         }
 
@@ -229,10 +231,11 @@ namespace Startron {
                     Refuse(beeper, "notForSale");
                 } else if (GameState.chits < buyPrice) {
                     Refuse(beeper, "notEnoughChits");
+                } else if (!InventoryUtil.Give(GameState.inventory, (byte) item)) {
+                    Refuse(beeper, "cargoFull");
                 } else {
                     beeper.BeepAcknowledge();
                     GameState.chits -= buyPrice;
-                    InventoryUtil.Give(GameState.inventory, (byte) item);
                 }
             } else if (input.rightKey) {
                 if (InventoryUtil.GetAmount(GameState.inventory, (byte) item) < 1) {
@@ -296,6 +299,10 @@ namespace Startron {
                 Enter(beeper, 7);
             } else if (input.aKey && GameState.inEntity % 3 == 1) {
                 Graphics3DUtil.ambientLight = MAZE_LIGHT;
+                // The ring moved the camera; it goes back on the player's maze cell.
+                GameState.cam3DX = 4 * MazeBaseGameState.positionX * MazeBaseGameState.wallSize;
+                GameState.cam3DZ = 4 * MazeBaseGameState.positionZ * MazeBaseGameState.wallSize;
+                GameState.cam3DAY = MazeBaseGameState.camAngle;
                 Enter(beeper, 11);
             } else if (input.pKey) {
                 SpacejackProcessing.SetUp();

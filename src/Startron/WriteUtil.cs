@@ -13,7 +13,7 @@ namespace Startron {
     /// <summary>
     /// Where the save and the settings go; only tests point it elsewhere.
     /// </summary>
-    public static string folder=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),"Startron");
+    public static string folder=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData,Environment.SpecialFolderOption.DoNotVerify),"Startron");
 
     /// <summary>
     /// The GameState fields a save holds, by name; everything else is rebuilt while playing.
@@ -23,7 +23,7 @@ namespace Startron {
       "headline","transmissions","captainsLog",
       "location","perspective","inSystem","inEntity","lastSystem","lastEntity","targetEntity","cosmosPosX","cosmosPosY",
       "systemPosX","systemPosY","bodyPosX","bodyPosY","shipDirection","chits","bankChits","fine","petroop","maxPetroop",
-      "engineColour","addons","damages","collectibles","crew","inventory","rockBlasterHighScore","destructionSystemOn",
+      "flipSide","engineColour","addons","damages","collectibles","crew","inventory","rockBlasterHighScore","destructionSystemOn",
       "destructionCode","destructionCountdown","poweredMineFlag","poweredRefineryFlag","poweredYardFlag",
       "wormHoleTargetSystem","jobIndex","encounterCountdown"
     };

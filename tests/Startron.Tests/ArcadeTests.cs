@@ -151,12 +151,14 @@ namespace Startron.Tests {
     }
 
     // Deals a round, lets the player draw extra cards, then sets the hands' faces (values: face % 13
-    // + 1, 10 at most) and lets the opponents draw; they hold 18, 19 and 20, so none draws.
+    // + 1, 10 at most) and lets the opponents draw; they hold 18, 19 and 20, so none draws. Play
+    // again and draw are pressed at once, while the table's pause runs: a prompt on screen takes
+    // its key.
     static void Deal(int draws,params byte[] bottom) {
-      Table(i => i.dKey=SpacejackGameState.mode == SpacejackConstant.END);
-      Table(i => i.pKey=SpacejackGameState.mode == SpacejackConstant.REVEAL);
+      SpacejackProcessing.Process(Keys(i => { i.dKey=SpacejackGameState.mode == SpacejackConstant.END; i.pKey=SpacejackGameState.mode == SpacejackConstant.REVEAL; }),beeper);
+      Assert.Equal(SpacejackConstant.DEAL,SpacejackGameState.mode);
       TableUntil(SpacejackConstant.DRAW);
-      for (int n=0; n < draws; n++) Table(i => i.dKey=true);
+      for (int n=0; n < draws; n++) SpacejackProcessing.Process(Keys(i => i.dKey=true),beeper);
       byte[][] faces={ bottom,new byte[] { 12,7 },new byte[] { 11,8 },new byte[] { 10,9 } };
       Card[][] hands={ SpacejackGameState.playerBottomHand,SpacejackGameState.playerLeftHand,SpacejackGameState.playerTopHand,SpacejackGameState.playerRightHand };
       for (int seat=0; seat < 4; seat++) {

@@ -55,6 +55,7 @@ namespace Startron.Tests {
       GameState.inventory[2,1]=7;
       GameState.crew[11,1]=3;
       GameState.location=Core.locationBody;
+      GameState.flipSide=true;
       GameState.captainsLog=new string[16];
       GameState.captainsLog[0]="Day one";
       GameState.transmissions=new List<Transmission> { new Transmission(Transmission.colourRed,0,0,"Hello<br/>there") };
@@ -72,6 +73,7 @@ namespace Startron.Tests {
       GameState.inventory=new short[30,4];
       GameState.crew=new byte[12,2];
       GameState.location=0;
+      GameState.flipSide=false;
       GameState.transmissions=null;
       GameState.playerDataObfuscated=!obfuscate;
       GameState.obfuscatePlayerData=!obfuscate;
@@ -91,6 +93,7 @@ namespace Startron.Tests {
       Assert.Equal(7,GameState.inventory[2,1]);
       Assert.Equal(3,GameState.crew[11,1]);
       Assert.Equal(Core.locationBody,GameState.location);
+      Assert.True(GameState.flipSide);
       Assert.Equal("Hello<br/>there",GameState.transmissions[0].text);
       Assert.Equal(1,GameState.transmissions[0].lineCount);
       Assert.Equal("Day one",GameState.captainsLog[0]);

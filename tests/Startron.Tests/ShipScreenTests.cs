@@ -57,7 +57,11 @@ namespace Startron.Tests {
       Assert.Equal(0,rock.map[32,48]);
       Assert.Equal(3,GameState.inventory[1,1]);
 
+      // Over void ground the unit would fall away, so it stays aboard.
       GameState.damages[0]=0;
+      CargoBayProcessing.Process(Keys(i => i.spaceKey=true),beeper);
+      Assert.Equal(3,GameState.inventory[1,1]);
+      rock.map[32,16]=98;
       CargoBayProcessing.Process(Keys(i => i.spaceKey=true),beeper);
       Assert.Equal(5,rock.map[32,48]);
       Assert.Equal(2,GameState.inventory[1,1]);

@@ -82,6 +82,18 @@ namespace Startron.Tests {
       GameState.fine=1;
       Press(i => { });
       Assert.Equal(12,GameState.room);
+
+      // Without the doors the body view runs in the same frame, and the l is not its own.
+      Arrive(inEntity:1);
+      GameState.lintorianSystem=GameState.beeboopSystem=GameState.grogSystem=1;
+      GameState.mineTick=GameState.userInterface=0;
+      GameState.damages=new byte[4];
+      GameState.stationTorusAngle=254;
+      Input leave=Keys(i => i.lKey=true);
+      StationProcessing.Process(leave,beeper);
+      BodyProcessing.Process(leave,beeper);
+      Assert.Equal(Core.perspectiveOverview,GameState.perspective);
+      Assert.Null(GameState.message);
     }
 
     [Fact]
@@ -112,6 +124,16 @@ namespace Startron.Tests {
       Assert.Equal(1,GameState.chits);
       Assert.Equal(1,InventoryUtil.GetAmount(GameState.inventory,(byte)Constant.SCRAP_MENU[1,0]));
       Assert.NotNull(GameState.warning);
+
+      // A hold with every slot taken by something else has no room for it, and keeps the chits.
+      for (int slot=0; slot < 30; slot++) {
+        GameState.inventory[slot,0]=(short)(100 + slot);
+        GameState.inventory[slot,1]=1;
+      }
+      GameState.chits=Constant.SCRAP_MENU[1,1];
+      Press(i => i.leftKey=true);
+      Assert.Equal(Constant.SCRAP_MENU[1,1],GameState.chits);
+      Assert.Equal(GameState.text.GetText("cargoFull"),GameState.warning);
     }
 
     [Fact]
@@ -230,6 +252,13 @@ namespace Startron.Tests {
       Assert.Equal(1,GameState.room);
       Assert.Equal(cameraX,GameState.cam3DX);
       Assert.Equal(light,Graphics3DUtil.ambientLight);
+
+      // Back in the maze, the camera stands on the player's cell again.
+      MazeBase.MazeBaseGameState.positionX=2;
+      MazeBase.MazeBaseGameState.positionZ=3;
+      Press(i => i.aKey=true);
+      Assert.Equal(8 * MazeBase.MazeBaseGameState.wallSize,GameState.cam3DX);
+      Assert.Equal(12 * MazeBase.MazeBaseGameState.wallSize,GameState.cam3DZ);
     }
   }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using static Startron.Tests.TestUtil;
 
@@ -93,6 +94,37 @@ namespace Startron.Tests {
       }
       Assert.Equal(1,InventoryUtil.GetAmount(GameState.inventory,4));
       Assert.Equal(GameState.text.GetText("received") + GameState.text.GetResourceName(4) + " (x1)",GameState.message);
+    }
+
+    [Fact]
+    public void SpacePicksUpAnItemAndLeavesAWallStanding() {
+      Entity rock=SetUpBody();
+      rock.map[32,48]=95;
+      Frame(Keys(i => i.spaceKey=true));
+      Assert.Equal(95,rock.map[32,48]);
+      rock.map[32,48]=5;
+      Frame(Keys(i => i.spaceKey=true));
+      Assert.Equal(0,rock.map[32,48]);
+      Assert.Equal(1,InventoryUtil.GetAmount(GameState.inventory,5));
+    }
+
+    [Fact]
+    public void AMeteorLandsOnABodyAndPassesOverOneThatWasRemoved() {
+      Entity rock=SetUpBody();
+      GameState.systems=new[] { new System("Test",11,0,5,0) { entities=new Entity[] { null } } };
+      GameState.systemCount=1;
+      GameState.inSystem=0;
+      GameState.headline=null;
+      Ready(typeof(EventsProcessing));
+      GameState.cosmosClock=1000;
+      EventsProcessing.Process();
+      Assert.Null(GameState.headline);
+
+      GameState.systems[0].entities[0]=rock;
+      GameState.cosmosClock=2000;
+      EventsProcessing.Process();
+      Assert.Contains("Rock",GameState.headline);
+      Assert.Contains((byte)47,rock.map.Cast<byte>());
     }
 
     [Fact]

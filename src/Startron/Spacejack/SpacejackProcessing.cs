@@ -34,8 +34,9 @@ class SpacejackProcessing {
   public static void Process(Input input,Beeper beeper) {
     if (GameState.captainsLogOpen) return;
     if (SpacejackGameState.halt) {
-      if (ProgramUtil.GetMillis() < lastHaltTime + HALT_TIME) return;
-      SpacejackGameState.halt=false;
+      if (ProgramUtil.GetMillis() >= lastHaltTime + HALT_TIME) SpacejackGameState.halt=false;
+      // The pause holds the table's own moves; the player's prompts take their keys at once.
+      else if (SpacejackGameState.mode != SpacejackConstant.DRAW && SpacejackGameState.mode != SpacejackConstant.REVEAL) return;
     }
     switch (SpacejackGameState.mode) {
       case SpacejackConstant.END:
