@@ -65,13 +65,12 @@ namespace Startron {
         }
       }
       catch {
-        // The runtime prints the error after this, on the shell's own screen.
+        // The runtime prints the error after this, on the shell's own screen, so the terminal is
+        // restored here alone.
         RestoreTerminal();
         throw;
       }
-      finally {
-        RestoreTerminal();
-      }
+      RestoreTerminal();
     }
 
     /// <summary>
