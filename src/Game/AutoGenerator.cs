@@ -5148,9 +5148,9 @@ namespace Game
 							case 1:
 								cx++;
 
-								if (cx > 15)
+								if (cx > 63)
 								{
-									cx -= 16;
+									cx -= 64;
 								}
 
 								break;

@@ -10,9 +10,7 @@ namespace Game
     {
         public static void Convert(string rgbStream)
         {
-            // The split is on the letter 'n', not a newline, so the input is expected to mark
-            // lines with that character.
-            var lines = rgbStream.Split('n');
+            var lines = rgbStream.Split('\n');
 
             // convertedLine is rebuilt for each line and not kept anywhere after the loop, so the
             // method produces no output.

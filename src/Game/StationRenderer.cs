@@ -120,11 +120,7 @@ namespace Game
                 }
                 if (GameState.stationTorusAngle >= 270 && GameState.stationTorusAngle <= 300)
                 {
-                    // The bar's title text key comes from inEntity % 5, but DrawBarRoom builds it
-                    // from inEntity % 6. The same station can therefore produce different keys in
-                    // the two places, for example inEntity 5 gives "bar0" here and "bar5" in the
-                    // bar.
-                    ShowOnScreenPrompt(ProgramState.language.GetText("bar" + (GameState.inEntity % 5)), 'b');
+                    ShowOnScreenPrompt(ProgramState.language.GetText("bar" + (GameState.inEntity % 6)), 'b');
                 }
                 if (GameState.stationTorusAngle >= 320 && GameState.stationTorusAngle <= 345)
                 {

@@ -54,11 +54,10 @@ namespace Game
 			if(GameState.currentMenu != null)
 			{
 				// Indices wrap around the menu both ways, so a menu of 4 with choice 0 shows items
-				// 2, 3, 0, 1, 2, 3. A menu shorter than 3 entries can still index out of range
-				// after a single wrap.
+				// 2, 3, 0, 1, 2, 3, and a menu shorter than 3 entries wraps more than once.
 				for(short j = -2; j <= 3; j++)
 				{
-					int menuItem = GameState.menuChoice + j;
+					int menuItem = (GameState.menuChoice + j) % GameState.currentMenu.GetLength(0);
 					if(menuItem < 0)
 					{
 						menuItem += GameState.currentMenu.GetLength(0);

@@ -274,9 +274,9 @@ namespace Game.Spacejack
 
                             for (int playerNumber = 0; playerNumber < 4; playerNumber++)
                             {
-                                // A total over 21 scores 0, so a hand past 21 never outranks one
-                                // at or under 21.
-                                if (handTotals[playerNumber] > 21)
+                                // A total over 21, or a folded hand, scores 0, so neither outranks
+                                // a hand in play at or under 21.
+                                if (handTotals[playerNumber] > 21 || SpacejackGameState.folds[playerNumber])
                                 {
                                     adjustedTotals[playerNumber] = 0;
                                 }
@@ -308,13 +308,13 @@ namespace Game.Spacejack
                                 }
                             }
 
-                            // Check for tie.
+                            // Check for tie: every seat on the best score counts.
 
                             winnerCount = 0;
 
-                            for (int playerNumber = 1; playerNumber < 4; playerNumber++)
+                            for (int playerNumber = 0; playerNumber < 4; playerNumber++)
                             {
-                                if (winners[playerNumber] == winners[0])
+                                if (adjustedTotals[playerNumber] == maxTotal)
                                 {
                                     winnerCount++;
                                 }
@@ -377,8 +377,10 @@ namespace Game.Spacejack
                                 }
 
                                 // 5 is the same no-winner value Reset uses; seats are 0-3.
+                                // An equal count on the highest so far marks a tie again, until a
+                                // later seat holds more aces.
                                 byte actualWinner = 5;
-                                var highestCount = faceCountHands[0];
+                                byte highestCount = 0;
 
                                 for (byte playerNumber = 0; playerNumber < 4; playerNumber++)
                                 {
@@ -389,7 +391,7 @@ namespace Game.Spacejack
                                     }
                                     else if (faceCountHands[playerNumber] == highestCount)
                                     {
-                                        break;
+                                        actualWinner = 5;
                                     }
                                 }
 
@@ -401,7 +403,8 @@ namespace Game.Spacejack
                                     // leaves an equal sum with the earlier seat.
                                     if (highestFaceCardValueFound)
                                     {
-                                        var highestFaceCardValue = faceCardHands[0];
+                                        actualWinner = 0;
+                                        var highestFaceCardValue = faceCardHands[actualWinner];
 
                                         for (byte playerNumber = 0; playerNumber < 4; playerNumber++)
                                         {
@@ -414,7 +417,7 @@ namespace Game.Spacejack
                                     }
                                     else
                                     {
-                                        actualWinner = 0;
+                                        actualWinner = winners[0];
                                         var highestFaceTotal = faceTotalHands[actualWinner];
 
                                         for (byte playerNumber = 0; playerNumber < 4; playerNumber++)
@@ -632,9 +635,9 @@ namespace Game.Spacejack
         }
 
         /// <summary>
-        /// Picks the total nearest 21 from either side, and an equal distance keeps the earlier
-        /// entry. A total over 21 counts as close as one under it: from {17, 22} it returns 22,
-        /// since distance 1 beats distance 4. An empty array returns 0.
+        /// Picks the total nearest 21 without going over, and an equal distance keeps the earlier
+        /// entry. A total over 21 is only taken when every total is over, and then the lowest:
+        /// from {12, 22} it returns 12. An empty array returns 0.
         /// </summary>
         public static int GetClosestTotal(int[] totals)
         {
@@ -643,7 +646,7 @@ namespace Game.Spacejack
 
             foreach (var total in totals)
             {
-                var difference = Math.Abs(total - 21);
+                var difference = total > 21 ? total : 21 - total;
 
                 if (difference < closestDifference)
                 {
