@@ -1514,7 +1514,7 @@ namespace Startron
                                     break;
                                 
                                 case 2:
-                                    if (j < inEntity.height - 1 && (inEntity.map[i, j + halfHeight + 1] == 0 || inEntity.map[i, j + halfHeight + 1] == 15 || inEntity.map[i, j + halfHeight + 1] == 17)) 
+                                    if (j < halfHeight - 1 && (inEntity.map[i, j + halfHeight + 1] == 0 || inEntity.map[i, j + halfHeight + 1] == 15 || inEntity.map[i, j + halfHeight + 1] == 17)) 
                                     {
                                         inEntity.map[i, j + halfHeight + 1] = 204;
                                     }
@@ -1569,7 +1569,7 @@ namespace Startron
                                 // A powered mine needs a populated road, wire level 198 or above,
                                 // and free air in the row below. It copies the ground resource
                                 // under it (2–10 or 12–14) into that free air cell as an item.
-                                if (j > 0 && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(198, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
+                                if (j > halfHeight && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(198, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
                                 {
                                     GameState.poweredMineFlag = true;
 
@@ -1584,7 +1584,7 @@ namespace Startron
 
                             case 106:
                             {
-                                if (j > 0 && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(199, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
+                                if (j > halfHeight && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(199, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
                                 {
                                     // An extractor turns the ground type under it into a fixed
                                     // item. With other ground, it captures an adjacent creature
@@ -1951,14 +1951,14 @@ namespace Startron
                                     // 118 and 119. 112–115 are fixed one-way conveyors.
                                     case 116:
                                         inEntity.tempMap[i, j - halfHeight] = 117;
-                                        if (j > 0)
+                                        if (j > halfHeight)
                                         {
                                             ProcessConveyor(inEntity, i, j, 0, -1, halfHeight, empty);
                                         }
                                         break;
 
                                     case 112:
-                                        if (j > 0)
+                                        if (j > halfHeight)
                                         {
                                             ProcessConveyor(inEntity, i, j, 0, -1, halfHeight, empty);
                                         }
@@ -2015,9 +2015,10 @@ namespace Startron
                                         // the item and outputs a refined item one row below. The
                                         // pairs 7 with 12 and 6 with 2 combine into 64 and 65 when
                                         // the partner sits in the next row up, and the partner is
-                                        // consumed too. The flag is reset for every refinery, so
-                                        // it reflects only this cell.
-                                        if (j > 0 && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(200, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
+                                        // consumed too. The flag is reset for every working
+                                        // refinery, and only a working one reads it below.
+                                        bool working = j > halfHeight && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(200, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1]);
+                                        if (working) 
                                         {
                                             inEntity.tempMap[i, j] = empty;
                                             GameState.poweredRefineryFlag = false;
@@ -2026,7 +2027,7 @@ namespace Startron
                                             {
                                                 case 7:
                                                     GameState.poweredRefineryFlag = true;
-                                                    if (inEntity.map[i, j + 1] == 12) 
+                                                    if (j < inEntity.height - 1 && inEntity.map[i, j + 1] == 12) 
                                                     {
                                                         inEntity.tempMap[i, j - 1] = 64;
                                                         inEntity.tempMap[i, j + 1] = empty;
@@ -2039,7 +2040,7 @@ namespace Startron
                                                     
                                                 case 12:
                                                     GameState.poweredRefineryFlag = true;
-                                                    if (inEntity.map[i, j + 1] == 7) 
+                                                    if (j < inEntity.height - 1 && inEntity.map[i, j + 1] == 7) 
                                                     {
                                                         inEntity.tempMap[i, j - 1] = 64;
                                                         inEntity.tempMap[i, j + 1] = empty;
@@ -2052,7 +2053,7 @@ namespace Startron
                                                     
                                                 case 6:
                                                     GameState.poweredRefineryFlag = true;
-                                                    if (inEntity.map[i, j + 1] == 2) 
+                                                    if (j < inEntity.height - 1 && inEntity.map[i, j + 1] == 2) 
                                                     {
                                                         inEntity.tempMap[i, j - 1] = 65;
                                                         inEntity.tempMap[i, j + 1] = empty;
@@ -2065,7 +2066,7 @@ namespace Startron
 
                                                 case 2:
                                                     GameState.poweredRefineryFlag = true;
-                                                    if (inEntity.map[i, j + 1] == 6) 
+                                                    if (j < inEntity.height - 1 && inEntity.map[i, j + 1] == 6) 
                                                     {
                                                         inEntity.tempMap[i, j - 1] = 65;
                                                         inEntity.tempMap[i, j + 1] = empty;
@@ -2121,7 +2122,7 @@ namespace Startron
                                         // A working refinery flips one random air cell within 2
                                         // cells between 15 and 17. Polluting costs 2 from rating
                                         // 1, and cleaning restores 2.
-                                        if (GameState.poweredRefineryFlag) 
+                                        if (working && GameState.poweredRefineryFlag) 
                                         {
                                             // The refinery affects a random air cell nearby.
                                             int rX = i + random.Next(-2, 3);
@@ -2148,7 +2149,7 @@ namespace Startron
                                         // The factory turns refined items 32–45, 16, 64 and 65
                                         // into products 128–144. Other items are consumed with no
                                         // output.
-                                        if (j > 0 && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(198, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
+                                        if (j > halfHeight && TileUtil.IsAdjacentToPopulatedRoad(inEntity, i, j - halfHeight) && TileUtil.IsAdjacentToWire(198, inEntity, i, j - halfHeight) && TileUtil.TileIsEmpty(inEntity.map[i, j - 1])) 
                                         {
                                             inEntity.tempMap[i, j] = empty;
                                             

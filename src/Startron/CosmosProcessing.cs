@@ -165,15 +165,15 @@ namespace Startron
                         {
                             GameUtil.SendTransmission(Transmission.colourGreen, GameState.inSystem, GameState.text.GetText("grogWelcome"));
                         }
+                        // This counts each system once, on its first entry. The headline is set
+                        // only at exactly 64 and is not set again past it.
+                        GameState.visitedSystems++;
+                        if(GameState.visitedSystems == 64)
+                        {
+                            GameState.headline = GameState.text.GetText("eventGrogReveal");
+                        }
                     }
                     system.visited = true;
-                    // This counts every entry, including entries to systems already visited. The
-                    // headline is set only at exactly 64 and is not set again past it.
-                    GameState.visitedSystems++;
-                    if(GameState.visitedSystems == 64)
-                    {
-                        GameState.headline = GameState.text.GetText("eventGrogReveal");
-                    }
                 }
                 else if(input.fKey && GameState.systemAvailable)
                 {

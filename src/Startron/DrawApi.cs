@@ -23,7 +23,7 @@ namespace Startron
         {
             //create the screen variable with correct window size measurements
 
-            screen = new ColouredChar[GameState.screenWidth, GameState.screenHeight];
+            screen = new ColouredChar[newScreenWidth, newScreenHeight];
 
             //make a copy of the screen width and height so it wont accidentally resize later on.
             screenWidth = newScreenWidth;
@@ -1741,7 +1741,7 @@ namespace Startron
             DrawCharacter((short)Colours.DarkGrey, (short)Colours.Black, '◘', 0, 8);
             DrawText("Dark grey", 2, 8);
             DrawCharacter((short)Colours.LightBlue, (short)Colours.Black, '◘', 0, 9);
-            DrawText("Dark grey", 2, 9);
+            DrawText("Light blue", 2, 9);
             DrawCharacter((short)Colours.Mint, (short)Colours.Black, '◘', 0, 10);
             DrawText("Mint", 2, 10);
             DrawCharacter((short)Colours.DarkerBlue, (short)Colours.Black, '◘', 0, 11);

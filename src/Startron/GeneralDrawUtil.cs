@@ -18,7 +18,7 @@ namespace Startron
         /// </summary>
         public static void CreateScreen(short newScreenWidth, short newScreenHeight)
         {
-            screen = new ConsoleUtil.ColouredChar[GameState.screenWidth, GameState.screenHeight];
+            screen = new ConsoleUtil.ColouredChar[newScreenWidth, newScreenHeight];
 
             screenWidth = newScreenWidth;
             screenHeight = newScreenHeight;

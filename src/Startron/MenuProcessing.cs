@@ -291,14 +291,13 @@ namespace Startron {
 					// the picture editor below.
 					if (input.oKey && !GameState.devMode) {
 						beeper.BeepAcknowledge();
-						// Moving the buttons off to -8 makes them slide back in, one step per star
-						// tick.
+						// -8 is the buttons' resting place, so a slide still under way ends here.
 						GameState.menuButtonPosition = -8;
 						GameState.optionsModified = false;
 						GameState.menuMode = 2;
 					}
-					// only enable new and load if not saving
-					if (GameState.savingTick == 0 && WriteUtil.saveThread.Status != TaskStatus.Running) {
+					// only enable new and load if not saving or generating
+					if (GameState.savingTick == 0 && WriteUtil.saveThread.Status != TaskStatus.Running && WriteUtil.generationThread.Status == TaskStatus.Created) {
 						if (GameState.cosmosExists) {
 							if (input.gKey) {
 								beeper.BeepAcknowledge();

@@ -19,9 +19,7 @@ namespace Startron {
 					GameState.creditsSplashPosition2 = GameState.midScreenX;
 					GameState.creditsSplashPosition1 -= 4;
 				} else {
-					// When position1 lands exactly on -midScreenX neither branch runs and the
-					// splash stops advancing.
-					if (GameState.creditsSplashPosition1 < -GameState.midScreenX) {
+					if (GameState.creditsSplashPosition1 <= -GameState.midScreenX) {
 						if (GameState.creditsSplashPosition2 > -GameState.midScreenX) {
 							GameState.creditsSplashPosition2 -= 32;
 						} else {

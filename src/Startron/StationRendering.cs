@@ -220,9 +220,7 @@ namespace Startron {
                         GeneralDrawUtil.DrawButton(GameState.text.GetText("leave"), GameState.actionInterfaceColour, GameState.currentMap.nodes[15].drawX + GameState.midScreenX, GameState.midScreenY, 1, 'l');
                     }
                     if (GameState.stationTorusAngle >= 282D && GameState.stationTorusAngle <= 312D) {
-                        // The bar sign uses inEntity % 5, while the bar room title uses % 6. A
-                        // station can show a different bar name outside than inside.
-                        GeneralDrawUtil.DrawButton(GameState.text.GetText("bar" + (GameState.inEntity % 5)), GameState.actionInterfaceColour, GameState.currentMap.nodes[17].drawX + GameState.midScreenX, GameState.midScreenY, 1, 'b');
+                        GeneralDrawUtil.DrawButton(GameState.text.GetText("bar" + (GameState.inEntity % 6)), GameState.actionInterfaceColour, GameState.currentMap.nodes[17].drawX + GameState.midScreenX, GameState.midScreenY, 1, 'b');
                     }
                     if (GameState.stationTorusAngle >= 340D && GameState.stationTorusAngle <= 360D) {
                         GeneralDrawUtil.DrawButton(GameState.text.GetText("database"), GameState.actionInterfaceColour, GameState.currentMap.nodes[42].drawX, GameState.midScreenY, 1, 'd');

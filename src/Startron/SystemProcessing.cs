@@ -154,6 +154,7 @@ namespace Startron
                             }
                         case SystemConstants.entityAlphaCentauri:
                             {
+                                GameUtil.Transition(GameState.location, SystemConstants.perspectiveTransmission);
                                 // Static is sent only when some earlier transmission exists and it
                                 // came from a different body. A repeat hail of the same body sends
                                 // nothing new.

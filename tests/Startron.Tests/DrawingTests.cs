@@ -45,6 +45,11 @@ namespace Startron.Tests {
       Assert.Equal(0,screen[3,0].BackColour);
       Assert.Equal(5,screen[5,3].BackColour);
       Assert.Equal(0,screen[3,3].BackColour);
+
+      // A screen made larger than GameState's size is cleared and drawn to its new edges.
+      GeneralDrawUtil.CreateScreen(8,5);
+      GeneralDrawUtil.ClearScreenBuffer();
+      GeneralDrawUtil.DrawBox(2,7,4,8,5);
     }
 
     [Fact]

@@ -73,6 +73,17 @@ namespace Startron.Tests {
       Assert.Equal(1,GameState.inSystem);
       Assert.Contains("Petroop 4/5",shown);
       Assert.DoesNotContain("Visit system",shown);
+
+      // A system entered twice counts once.
+      GameState.visitedSystems=0;
+      for (int entry=0; entry < 2; entry++) {
+        GameState.location=Core.locationCosmos;
+        GameState.systemAvailable=true;
+        GameState.keyLock=false;
+        CosmosProcessing.Process(Keys(i => i.iKey=true),beeper);
+      }
+      Assert.Equal(Core.locationSystem,GameState.location);
+      Assert.Equal(1,GameState.visitedSystems);
     }
 
     [Fact]

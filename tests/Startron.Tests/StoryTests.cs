@@ -25,7 +25,9 @@ namespace Startron.Tests {
         MenuProcessing.Process(Keys(i => i.gKey=true),beeper);
         Task generation=WriteUtil.generationThread;
         SpinWait.SpinUntil(() => GameState.savingTick > 0 || generation.IsCompleted,10000);
-        // A second g while the cosmos is being made starts nothing.
+        // A second g while the cosmos is being made starts nothing, even once the saving
+        // countdown has run out.
+        GameState.savingTick=0;
         MenuProcessing.Process(Keys(i => i.gKey=true),beeper);
         Assert.Same(generation,WriteUtil.generationThread);
         await generation;

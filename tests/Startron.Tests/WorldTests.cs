@@ -109,6 +109,33 @@ namespace Startron.Tests {
     }
 
     [Fact]
+    public void ConveyorsAndHivesAtTheLayersEdgesStayOnTheMapAndAnUnpoweredRefineryLeavesTheAir() {
+      Entity rock=SetUpBody();
+      // An upward conveyor under the first air row, and a hive on the last ground row walled in
+      // but for the way down.
+      rock.map[10,0]=112;
+      rock.map[10,32]=5;
+      rock.map[20,31]=205;
+      rock.map[19,63]=rock.map[21,63]=rock.map[20,62]=95;
+      // An unpowered refinery in clean air, while the flag from a refinery that worked is set.
+      rock.map[40,10]=107;
+      for (int x=38; x <= 42; x++) {
+        for (int y=40; y <= 44; y++) {
+          rock.map[x,y]=15;
+        }
+      }
+      rock.map[40,42]=7;
+      GameState.poweredRefineryFlag=true;
+      for (int tick=0; tick < 2000; tick++) {
+        Frame();
+      }
+      Assert.Equal(5,rock.map[10,32]);
+      Assert.Equal(7,rock.map[40,42]);
+      Assert.DoesNotContain((byte)17,rock.map.Cast<byte>());
+      Assert.DoesNotContain((byte)204,rock.map.Cast<byte>());
+    }
+
+    [Fact]
     public void AMeteorLandsOnABodyAndPassesOverOneThatWasRemoved() {
       Entity rock=SetUpBody();
       GameState.systems=new[] { new System("Test",11,0,5,0) { entities=new Entity[] { null } } };
@@ -203,6 +230,13 @@ namespace Startron.Tests {
       Assert.Equal((3,-2),(GameState.bodyPosX,GameState.bodyPosY));
       // Six years away at 3 a year.
       Assert.Equal(23,moon.inventory[0,1]);
+
+      // Hailing Alpha Centauri opens the transmissions, as a pulsar does.
+      GameState.systems[0].entities[0]=new Entity("Alpha",SystemConstants.entityAlphaCentauri,0,0,0);
+      GameState.location=Core.locationSystem;
+      GameState.perspective=0;
+      SystemProcessing.Process(Keys(i => i.iKey=true),beeper);
+      Assert.Equal(SystemConstants.perspectiveTransmission,GameState.perspective);
     }
   }
 }
