@@ -34,7 +34,7 @@ namespace Startron
             System system = GameUtil.GetCurrentSystem();
 
             //Cosmos
-            if((GameState.perspective == SystemConstants.perspectiveCosmos) && !GameState.captainsLogOpen)
+            if((GameState.perspective == Core.perspectiveOverview) && !GameState.captainsLogOpen)
             {
                 if(input.upKey && GameState.systemAvailable)
                 {
@@ -132,7 +132,7 @@ namespace Startron
 
             //Always
             system = GameUtil.GetCurrentSystem();
-            if((GameState.perspective == SystemConstants.perspectiveCosmos) && !GameState.keyLock)
+            if((GameState.perspective == Core.perspectiveOverview) && !GameState.keyLock)
             {
                 if(input.iKey && GameState.systemAvailable)
                 {
@@ -140,7 +140,7 @@ namespace Startron
                     SpaceDrawUtil.ClearCircleBuffer();
                     GameState.targetEntity = -1;
                     GameState.inEntity = -1;
-                    GameUtil.Transition(SystemConstants.perspectiveGalactic, GameState.perspective);
+                    GameUtil.Transition(Core.locationSystem, GameState.perspective);
                     GameState.centreScale = 1f;
                     GameState.wormHoleTargetSystem = -1;
                     // Arrival heading is one of eight compass points, 0 to 315 in steps of 45. The

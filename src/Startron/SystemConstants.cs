@@ -8,18 +8,6 @@ class SystemConstants {
   public const byte modeTitle=Core.modeMenu;
   public const byte notTransitioned=0;
 
-  /// <summary>
-  /// Used both as a location and as a perspective: Core.locationCosmos and Core.perspectiveOverview
-  /// are both 0.
-  /// </summary>
-  public const byte perspectiveCosmos=Core.locationCosmos;
-  public const byte perspectiveGalactic=Core.locationSystem;
-  public const byte perspectiveOutpost=Core.locationBody;
-  /// <summary>
-  /// Core has no transmission perspective; hails are answered on the bridge.
-  /// </summary>
-  public const byte perspectiveTransmission=Core.perspectiveBridge;
-
   public const byte shipNorth=0;
   public const byte shipEast=1;
   public const byte shipSouth=2;

@@ -31,7 +31,7 @@ namespace Startron
             System system = GameUtil.GetCurrentSystem();
 
             //System
-            if((GameState.perspective == SystemConstants.perspectiveCosmos) && !GameState.captainsLogOpen)
+            if((GameState.perspective == Core.perspectiveOverview) && !GameState.captainsLogOpen)
             {
                 if(input.upKey)
                 {
@@ -61,7 +61,7 @@ namespace Startron
                     }
                 }
             }
-            if((GameState.perspective == SystemConstants.perspectiveCosmos) && !GameState.keyLock)
+            if((GameState.perspective == Core.perspectiveOverview) && !GameState.keyLock)
             {
                 if(input.fKey)
                 {
@@ -84,7 +84,7 @@ namespace Startron
                     {
                         beeper.BeepMessage();
                         ClearParticles();
-                        GameUtil.Transition(SystemConstants.perspectiveCosmos, GameState.perspective);
+                        GameUtil.Transition(Core.locationCosmos, GameState.perspective);
                         SpaceDrawUtil.ClearCircleBuffer();
                         GameState.targetEntity = -1;
                         GameState.inEntity = -1;
@@ -119,7 +119,7 @@ namespace Startron
                         default:
                             {
                                 ClearParticles();
-                                GameUtil.Transition(SystemConstants.perspectiveOutpost, GameState.perspective);
+                                GameUtil.Transition(Core.locationBody, GameState.perspective);
                                 GameState.bodyPosX = entity.lastPlayerX;
                                 GameState.bodyPosY = entity.lastPlayerY;
                                 GameState.camPosX = GameState.bodyPosX;
@@ -135,7 +135,7 @@ namespace Startron
                             }
                         case SystemConstants.entityPirate:
                             {
-                                GameUtil.Transition(GameState.location, SystemConstants.perspectiveTransmission);
+                                GameUtil.Transition(GameState.location, Core.perspectiveBridge);
                                 // A pirate sends its threat the first time it is hailed. If the
                                 // last transmission already came from this body, it sends the clue
                                 // instead, and the clue is sent only once in a row.
@@ -154,7 +154,7 @@ namespace Startron
                             }
                         case SystemConstants.entityAlphaCentauri:
                             {
-                                GameUtil.Transition(GameState.location, SystemConstants.perspectiveTransmission);
+                                GameUtil.Transition(GameState.location, Core.perspectiveBridge);
                                 // Static is sent only when some earlier transmission exists and it
                                 // came from a different body. A repeat hail of the same body sends
                                 // nothing new.
@@ -166,7 +166,7 @@ namespace Startron
                             }
                         case SystemConstants.entityPulsar:
                             {
-                                GameUtil.Transition(GameState.location, SystemConstants.perspectiveTransmission);
+                                GameUtil.Transition(GameState.location, Core.perspectiveBridge);
                                 if(GameState.GetLastTransmission() != null && ((GameState.GetLastTransmission().systemIndex != GameState.inSystem) || (GameState.GetLastTransmission().entityIndex != GameState.inEntity)))
                                 {
                                     GameUtil.SendTransmission(Transmission.colourGreen, GameState.inSystem, GameState.inEntity, GameState.text.GetText("static"));
@@ -175,7 +175,7 @@ namespace Startron
                             }
                         case 9:
                             {
-                                GameUtil.Transition(GameState.location, SystemConstants.perspectiveTransmission);
+                                GameUtil.Transition(GameState.location, Core.perspectiveBridge);
                                 if(GameState.GetLastTransmission() != null && ((GameState.GetLastTransmission().systemIndex != GameState.inSystem) || (GameState.GetLastTransmission().entityIndex != GameState.inEntity)))
                                 {
                                     GameUtil.SendTransmission(Transmission.colourGreen, GameState.inSystem, GameState.inEntity, GameState.text.GetText("static"));

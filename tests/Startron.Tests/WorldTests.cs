@@ -236,7 +236,7 @@ namespace Startron.Tests {
       GameState.location=Core.locationSystem;
       GameState.perspective=0;
       SystemProcessing.Process(Keys(i => i.iKey=true),beeper);
-      Assert.Equal(SystemConstants.perspectiveTransmission,GameState.perspective);
+      Assert.Equal(Core.perspectiveBridge,GameState.perspective);
     }
   }
 }
