@@ -157,7 +157,7 @@ namespace Startron
                     // Movement and actions are frozen while a mining countdown runs. The 10 Hz
                     // block counts mineTick back to 0, and that releases the controls again. The
                     // perspective check limits all of this to the surface view.
-                    if (GameState.mineTick == 0 && GameState.perspective == 0)
+                    if (GameState.mineTick == 0 && GameState.perspective == Core.perspectiveOverview)
                     {
                         if (!GameState.captainsLogOpen)
                         {
@@ -671,11 +671,11 @@ namespace Startron
                                 }
                                 else 
                                 {
-                                    // Type 7 uses ground tile 104 to switch to location mode 5.
+                                    // Type 7 uses ground tile 104 to go aboard the station.
                                     if (GameState.levelGround == 104) 
                                     {
                                         beeper.BeepAcknowledge();
-                                        GameUtil.Transition(GameState.location, 5);
+                                        GameUtil.Transition(GameState.location, Core.perspectiveStation);
                                     }
                                 }
                             }
@@ -694,7 +694,7 @@ namespace Startron
                                 GameState.systemPosY = inEntity.y;
                                 GameState.levelAir = 0;
                                 GameState.levelGround = 0;
-                                GameUtil.Transition(1, GameState.perspective);
+                                GameUtil.Transition(Core.locationSystem, GameState.perspective);
                                 // Leaving the world cancels any beam still being shown.
                                 GameState.energyFunnelFired = 0;
                             }
@@ -960,9 +960,8 @@ namespace Startron
 
             if (millis >= lastMovementUpdate + 30)
             {
-                // Places each orbiting entity on an ellipse from its angle in degrees. The
-                // constant converts degrees to radians, and y is halved to flatten the orbit. For
-                // example, angle 90 and distance 100 give x = 100 and y = 0. Angle 0 gives x = 0
+                // Places each orbiting entity on an ellipse from its angle in degrees. y is halved
+                // to flatten the orbit. For example, angle 90 and distance 100 give x = 100 and y = 0. Angle 0 gives x = 0
                 // and y = -50.
                 if (inSystem.entities.Length > 0) 
                 {
@@ -970,8 +969,8 @@ namespace Startron
                     {
                         if (entity != null) 
                         {
-                            entity.x = (int) (Math.Sin(entity.angle * 0.017453292519943295) * entity.distance);
-                            entity.y = (int) (-Math.Cos(entity.angle * 0.017453292519943295) * 0.5 * entity.distance);
+                            entity.x = (int) (Math.Sin(entity.angle * (Math.PI / 180)) * entity.distance);
+                            entity.y = (int) (-Math.Cos(entity.angle * (Math.PI / 180)) * 0.5 * entity.distance);
                         }
                     }
                 }

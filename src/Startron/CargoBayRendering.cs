@@ -81,7 +81,7 @@ namespace Startron {
         static void DrawUi() {
             GeneralDrawUtil.DrawBox(GameState.neutralInterfaceColour, 0, GameState.screenHeight - 5, 16, GameState.screenHeight);
 
-            if (GameState.location == 2) {
+            if (GameState.location == Core.locationBody) {
                 var currentEntity = GameUtil.GetCurrentEntity();
                 if (currentEntity.type == 2 || currentEntity.type == 3 || currentEntity.type == 1 || currentEntity.type == 4) {
                     if (GameState.inSystem != 0 || GameState.inEntity != 0) {

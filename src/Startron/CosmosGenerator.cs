@@ -12,7 +12,7 @@ namespace Startron;
 /// </summary>
 static class CosmosGenerator {
   const int SYSTEM_COUNT=256;
-  const double RADIANS=0.017453292519943295;
+  const double RADIANS=Math.PI / 180;
 
   static readonly string[] NAME_PREFIXES={ "Al","Bor","Cal","Dra","El","Fen","Gal","Hel","Ix","Jor","Kel","Lum","Mor","Nex","Or","Pra","Qua","Rin","Sol","Tor","Ul","Vex","Wyr","Xan","Yor","Zed" };
   static readonly string[] NAME_SUFFIXES={ "a","on","ia","ar","ex","is","um","or","ix","eon","ara","oth","ulon","iss","en","us","ee","ato" };

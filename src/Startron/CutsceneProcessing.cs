@@ -16,7 +16,7 @@ namespace Startron
 			// keyLock ends the cutscene early by switching to mode 4.
 			if (GameState.keyLock)
 			{
-				GameState.mode = 4;
+				GameState.mode = Core.modeGameplay;
 			}
 			long now = ProgramUtil.GetMillis();
 			// Advances at most one frame per 100 ms tick; a slide with displayFor 20 stays about
@@ -29,7 +29,7 @@ namespace Startron
 				// mode instead of reading out of range.
 				if (GameState.cutsceneSlide >= Resource.cutsceneSlides.Length)
 				{
-					GameState.mode = 4;
+					GameState.mode = Core.modeGameplay;
 				}
 				else if (frameCount > Resource.cutsceneSlides[GameState.cutsceneSlide].displayFor)
 				{

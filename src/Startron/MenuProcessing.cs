@@ -511,7 +511,7 @@ namespace Startron {
 			// play game if loadable
 			if (ReadUtil.LoadCosmos(GameState.cosmosName)) {
 				beeper.BeepAcknowledge();
-				GameState.mode = 4;
+				GameState.mode = Core.modeGameplay;
 			} else {
 				beeper.BeepError();
 				GameUtil.SetWarning(GameState.text.GetText("missingFile"));

@@ -10,7 +10,7 @@ namespace Startron {
 		public static void Process(Input input, Beeper beeper) {
 			// skip splash
 			if (GameState.keyLock) {
-				GameState.mode = 3;
+				GameState.mode = Core.modeMenu;
 			}
 			// second splash screen
 			long millis = ProgramUtil.GetMillis();
@@ -25,9 +25,9 @@ namespace Startron {
 						} else {
 							ReadUtil.CheckForCosmos(GameState.cosmosName);
 							if (GameState.cosmosExists) {
-								GameState.mode = 3;
+								GameState.mode = Core.modeMenu;
 							} else {
-								GameState.mode = 2;
+								GameState.mode = Core.modeIntro;
 							}
 						}
 					}

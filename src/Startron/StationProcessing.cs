@@ -130,12 +130,13 @@ namespace Startron {
         }
 
         /// <summary>
-        /// The test StationRendering uses: a system with exactly one way in, of type 1, 3 or 7.
+        /// The test StationRendering uses: a planet, worm hole or black hole system with exactly one
+        /// way in.
         /// </summary>
         static bool IsPirate() {
             System system = GameUtil.GetCurrentSystem();
             int ways = (system.n > -1 ? 1 : 0) + (system.s > -1 ? 1 : 0) + (system.e > -1 ? 1 : 0) + (system.w > -1 ? 1 : 0);
-            return ways == 1 && (system.type == 1 || system.type == 3 || system.type == 7);
+            return ways == 1 && (system.type == SystemConstants.systemPlanet || system.type == SystemConstants.systemWormHole || system.type == SystemConstants.systemBlackHole);
         }
 
         static bool IsWalkway() {

@@ -161,13 +161,13 @@ namespace Startron {
         public static void DrawRooms() {
             System currentSystem = GameUtil.GetCurrentSystem();
             Entity currentEntity = GameUtil.GetCurrentEntity(currentSystem);
-            // Set when exactly one of n, s, e, w is above -1 and the system type is 1, 3 or 7. It
-            // decides which database the info pages show.
+            // Set when exactly one of n, s, e, w is above -1 and the system is a planet, worm hole
+            // or black hole system. It decides which database the info pages show.
             bool pirate = (currentSystem.n > -1 && currentSystem.s == -1 && currentSystem.e == -1 && currentSystem.w == -1
                     || currentSystem.n == -1 && currentSystem.s > -1 && currentSystem.e == -1 && currentSystem.w == -1
                     || currentSystem.n == -1 && currentSystem.s == -1 && currentSystem.e > -1 && currentSystem.w == -1
                     || currentSystem.n == -1 && currentSystem.s == -1 && currentSystem.e == -1 && currentSystem.w > -1)
-                    && (currentSystem.type == 1 || currentSystem.type == 3 || currentSystem.type == 7);
+                    && (currentSystem.type == SystemConstants.systemPlanet || currentSystem.type == SystemConstants.systemWormHole || currentSystem.type == SystemConstants.systemBlackHole);
 
             // Rooms 2 and 5, and any value not listed, show the 3D walkway.
             switch (GameState.room) {

@@ -595,7 +595,7 @@ namespace Startron
                         // radius. For example, a planet dust particle at 90 units has delta 10 and
                         // gets 0.001 of speed added.
                         int dist = (int)MathF.Sqrt(dustParticle.x * dustParticle.x + dustParticle.y * dustParticle.y);
-                        if(system.type != 7)
+                        if(system.type != SystemConstants.systemBlackHole)
                         {
                             int delta = ((system.type == SystemConstants.systemPlanet) ? 100 : 200) - dist;
                             if(delta > 0)

@@ -76,9 +76,9 @@ namespace Startron
                         13);
                 }
 
-                // && binds tighter than ||, so damage 3 scrambles even with addon 7 fitted; addon
-                // 7 only cancels the black hole case.
-                if (AttributeUtil.Contains(GameState.damages, 3) || GameUtil.SystemHasBlackHole(GameState.systems[GameState.inSystem]) && !AttributeUtil.Contains(GameState.addons, 7))
+                // && binds tighter than ||, so damage 3 scrambles even with the radiation neutraliser
+                // fitted; the neutraliser only cancels the black hole case.
+                if (AttributeUtil.Contains(GameState.damages, 3) || GameUtil.SystemHasBlackHole(GameState.systems[GameState.inSystem]) && !AttributeUtil.Contains(GameState.addons, Module.radiationNeutraliser))
                 {
                     string text = "";
 
