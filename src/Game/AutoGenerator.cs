@@ -194,7 +194,7 @@ namespace Game
 			// The search walks down from the highest index and stops at index 1, so the home
 			// system at 0 is never picked. It keeps going only while lintorianSystemIndex is still
 			// negative, so it relies on that index starting below zero.
-			for (int systemIndex = Cosmos.systemCount - 1; systemIndex > 0 && !(GameState.lintorianSystemIndex > -1); systemIndex--)
+			for (int systemIndex = Cosmos.systemCount - 1; systemIndex > 0 && GameState.lintorianSystemIndex < 0; systemIndex--)
 			{
 				// A system with no links in any direction is skipped, so a homeworld is never
 				// placed where it cannot be reached.
@@ -307,7 +307,7 @@ namespace Game
 
 			// The Beeboop search starts at the middle index and walks down toward 1. Lintor, by
 			// contrast, searches from the top.
-			for (int systemIndex = Cosmos.systemCount / 2; systemIndex > 0 && !(GameState.beeboopSystemIndex > -1); systemIndex--)
+			for (int systemIndex = Cosmos.systemCount / 2; systemIndex > 0 && GameState.beeboopSystemIndex < 0; systemIndex--)
 			{
 				if (Cosmos.systems[systemIndex] != null && (Cosmos.systems[systemIndex].n != -1 || Cosmos.systems[systemIndex].e != -1 || Cosmos.systems[systemIndex].s != -1 || Cosmos.systems[systemIndex].w != -1))
 				{
@@ -1004,7 +1004,7 @@ namespace Game
 				{
 					// Angles are multiples of 10 up to 350 before this, so afterwards they range
 					// from 0 to 3500 in steps of 100.
-					entity.angle = (int) (entity.angle * 10);
+					entity.angle = entity.angle * 10;
 				}
 			}
 
@@ -1489,7 +1489,7 @@ namespace Game
 				{
 					// Angles are scaled ×10 only after sorting. A system with angle 350 ends at
 					// 3500.
-					entity.angle = (int) (entity.angle * 10);
+					entity.angle = entity.angle * 10;
 				}
 			}
 		}
@@ -4289,7 +4289,7 @@ namespace Game
 
 			// A station counts as pirate only outside the central 101x101 box and only in system
 			// types 1, 3, 7 or 17.
-			return entity.type == 7 && (system.x > 50 || system.x < -50 || system.z > 50 || system.z < -50) ? (system.type == 1 || system.type == 3 || system.type == 7 || system.type == 17) : false;
+			return entity.type == 7 && (system.x > 50 || system.x < -50 || system.z > 50 || system.z < -50) && (system.type == 1 || system.type == 3 || system.type == 7 || system.type == 17);
 		}
 
 		/// <summary>

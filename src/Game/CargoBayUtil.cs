@@ -18,7 +18,7 @@ namespace Game
 			short start = (short)startingCargoBay.GetLength(0);
 			for (short i = 0; i < start; i++)
 			{
-				Give(startingCargoBay[i, 0], (short)startingCargoBay[i, 1]);
+				Give(startingCargoBay[i, 0], startingCargoBay[i, 1]);
 			}
 		}
 
@@ -350,7 +350,7 @@ namespace Game
 					ProgramUtil.Message(ProgramState.language.GetText("beamedDown", ProgramState.language.GetTileName(resource), ProgramState.messageQuantity));
 					entity.SetAir(x, z, resource);
 					Take(resource);
-					if (!(entity.GetGround(x, z) == 109))
+					if (entity.GetGround(x, z) != 109)
 					{
 						GameState.activeTilesDirty = true;
 					}

@@ -53,9 +53,9 @@ namespace Game
 				case GameState.GROG_B_SETTLER:
 					return (byte)(105 + random.Next(4));
 				case GameState.RG_SETTLER:
-					return (byte)120;
+					return 120;
 				default:
-					return (byte)118;
+					return 118;
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace Game
 				case GameState.GROG_B_SETTLER:
 					return 114;
 				default:
-					return (byte)118;
+					return 118;
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace Game
 				case GameState.GROG_B_SETTLER:
 					return 115;
 				default:
-					return (byte)118;
+					return 118;
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace Game
 				case GameState.GROG_B_SETTLER:
 					return 116;
 				default:
-					return (byte)118;
+					return 118;
 			}
 		}
 
@@ -168,7 +168,7 @@ namespace Game
 				case GameState.GROG_B_SETTLER:
 					return 117;
 				default:
-					return (byte)118;
+					return 118;
 			}
 		}
 

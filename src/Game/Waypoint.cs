@@ -28,12 +28,12 @@ namespace Game
         public Waypoint(byte x, byte z)
         {
             // Direction 8 matches any direction in FindWaypointAtPosition. Room defaults to 255.
-            Initialise(x, z, (byte)8, (byte)255);
+            Initialise(x, z, 8, 255);
         }
 
         public Waypoint(byte x, byte z, byte direction)
         {
-            Initialise(x, z, direction, (byte)255);
+            Initialise(x, z, direction, 255);
         }
 
         public Waypoint(byte x, byte z, byte direction, byte room)
