@@ -246,23 +246,23 @@ namespace Startron
                                             {
                                                 beeper.BeepAcknowledge();
                                                 
-                                                // xxx..xxxx is the column range of the side the ship
-                                                // is on. On double-sided types with flipSide, that
+                                                // sideStart..sideEnd is the column range of the side the
+                                                // ship is on. On double-sided types with flipSide, that
                                                 // range is [w, 2w). Cells outside the current side
                                                 // cannot be hit.
-                                                int xxx = 0;
-                                                int xxxx = w;
+                                                int sideStart = 0;
+                                                int sideEnd = w;
 
                                                 if (inEntity.type == 2 || inEntity.type == 3) 
                                                 {
                                                     if (GameState.flipSide)
                                                     {
-                                                        xxx = w;
-                                                        xxxx = w + w;
+                                                        sideStart = w;
+                                                        sideEnd = w + w;
                                                     }
                                                 }
                                                 
-                                                if (x >= xxx && x < xxxx && y >= 0 && y < h)
+                                                if (x >= sideStart && x < sideEnd && y >= 0 && y < h)
                                                 {
                                                     // Destroying a hive (205) brings a fine of 1000, a
                                                     // -150 change to rating 0 and a transmission. The
@@ -463,19 +463,19 @@ namespace Startron
                                             // Build now.
                                             if (input.enterKey || input.spaceKey) 
                                             {
-                                                int xxx = 0;
-                                                int xxxx = w;
+                                                int sideStart = 0;
+                                                int sideEnd = w;
 
                                                 if (inEntity.type == 2 || inEntity.type == 3) 
                                                 {
                                                     if (GameState.flipSide)
                                                     {
-                                                        xxx = w;
-                                                        xxxx = w + w;
+                                                        sideStart = w;
+                                                        sideEnd = w + w;
                                                     }
                                                 }
                                                 
-                                                if (x >= xxx && x < xxxx && y >= 0 && y < h)
+                                                if (x >= sideStart && x < sideEnd && y >= 0 && y < h)
                                                 {
                                                     BuildTemplate buildTemplate = Constant.BUILD_MENU[GameState.buildChoice];
                                                     bool buildable = true;
@@ -745,15 +745,15 @@ namespace Startron
                             // Trick and Gamble each advance one random ground cell by one stage:
                             // 98 becomes 99, then 99 becomes 101 (Trick) or 100 (Gamble). Rows are
                             // drawn from [0, h), which is the ground layer.
-                            int xxx = random.Next(inEntity.map.GetLength(0));
-                            int yyy = random.Next(h);
-                            if (inEntity.map[xxx, yyy] == 98) 
+                            int cellX = random.Next(inEntity.map.GetLength(0));
+                            int cellY = random.Next(h);
+                            if (inEntity.map[cellX, cellY] == 98) 
                             {
-                                inEntity.map[xxx, yyy] = 99;
+                                inEntity.map[cellX, cellY] = 99;
                             }
-                            else if (inEntity.map[xxx, yyy] == 99) 
+                            else if (inEntity.map[cellX, cellY] == 99) 
                             {
-                                inEntity.map[xxx, yyy] = 101;
+                                inEntity.map[cellX, cellY] = 101;
                             }
                         }
                         
@@ -761,15 +761,15 @@ namespace Startron
                         if (input.gKey) 
                         {
                             beeper.BeepAcknowledge();
-                            int xxx = random.Next(inEntity.map.GetLength(0));
-                            int yyy = random.Next(h);
-                            if (inEntity.map[xxx, yyy] == 98) 
+                            int cellX = random.Next(inEntity.map.GetLength(0));
+                            int cellY = random.Next(h);
+                            if (inEntity.map[cellX, cellY] == 98) 
                             {
-                                inEntity.map[xxx, yyy] = 99;
+                                inEntity.map[cellX, cellY] = 99;
                             }
-                            else if (inEntity.map[xxx, yyy] == 99) 
+                            else if (inEntity.map[cellX, cellY] == 99) 
                             {
-                                inEntity.map[xxx, yyy] = 100;
+                                inEntity.map[cellX, cellY] = 100;
                             }
                         }
                         
@@ -1390,7 +1390,7 @@ namespace Startron
         private static void ProcessMainTick(System system, Entity inEntity) 
         {
             // Tile 110 only produces power when the system type is not 1, 3 or 7.
-            bool isOutCropSkies = system.type != 1 && system.type != 7 && system.type != 3;
+            bool hasSun = system.type != 1 && system.type != 7 && system.type != 3;
             // The empty air value differs by world: 15 on type 3 and 0 on other types. Items and
             // creatures leave this value behind when they go.
             byte empty = inEntity.type == 3 ? (byte) 15 : (byte) 0;
@@ -1495,8 +1495,8 @@ namespace Startron
                         // Hives now and then release a creature into a free neighbouring air cell.
                         if (inEntity.map[i, j] == 205 && random.Next(100) == 0)
                         {
-                            int nn = random.Next(4);
-                            switch (nn) 
+                            int direction = random.Next(4);
+                            switch (direction) 
                             {
                                 case 0:
                                     if (j > 0 && (inEntity.map[i, j + halfHeight - 1] == 0 || inEntity.map[i, j + halfHeight - 1] == 15 || inEntity.map[i, j + halfHeight - 1] == 17)) 
@@ -1532,9 +1532,9 @@ namespace Startron
                     // Second half of entity: Active tiles such as factories and extractors.
                     else 
                     {
-                        byte tileTerrain = inEntity.map[i, j];
+                        byte airTile = inEntity.map[i, j];
 
-                        switch (tileTerrain)
+                        switch (airTile)
                         {
                             // Empty air, inert tiles and structures that are handled from
                             // elsewhere need no work here.
@@ -1651,7 +1651,7 @@ namespace Startron
 
                             case 110:
                             {
-                                if (isOutCropSkies)
+                                if (hasSun)
                                 {
                                     // Generators raise adjacent ground wires to a fixed level and
                                     // never lower a wire that is already higher: 200 for 110, 203

@@ -7,7 +7,7 @@ namespace Startron {
     /// </summary>
     class CargoBayRendering {
 
-        static byte crew0;
+        static byte crewFrame;
         static long lastMovementTime;
         static readonly Random random;
 
@@ -17,7 +17,7 @@ namespace Startron {
         /// </summary>
         static CargoBayRendering() {
             random = new Random();
-            crew0 = GameUtil.GetRandomFrame(GameState.crew[0, 0]);
+            crewFrame = GameUtil.GetRandomFrame(GameState.crew[0, 0]);
         }
 
         public static void Draw() {
@@ -32,11 +32,11 @@ namespace Startron {
             // The crew frame may change at most every 500 ms. With self-destruct on, the chance
             // per tick rises from 1 in 10 to 1 in 2, so the crew member moves more often.
             if (currentTime >= lastMovementTime + 500) {
-                if (random.Next(GameState.destructionSystemOn ? 2 : 10) == 0) crew0 = GameUtil.GetRandomFrame(GameState.crew[0, 0]);
+                if (random.Next(GameState.destructionSystemOn ? 2 : 10) == 0) crewFrame = GameUtil.GetRandomFrame(GameState.crew[0, 0]);
                 lastMovementTime = currentTime;
             }
             
-            ImageDrawUtil.DrawCharacterFrame(crew0, 10, 20);
+            ImageDrawUtil.DrawCharacterFrame(crewFrame, 10, 20);
 
             // Slot i sits in column i % 5 and row i / 5, 18 columns apart and 7 rows apart. For
             // example, slot 7 is at column 1 and row 1, so it is drawn at x = 40, y = 25.

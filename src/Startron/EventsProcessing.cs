@@ -59,12 +59,12 @@ namespace Startron
 						{
 							int x = random.Next(entity.width);
 							// The map holds two layers stacked vertically: y in the top half is
-							// checked with analyzer, and the same x in the bottom half, offset by
-							// height / 2, is checked with analyzer2 and written.
+							// checked with ground, and the same x in the bottom half, offset by
+							// height / 2, is checked with air and written.
 							int y = random.Next(entity.height / 2);
-							int analyzer = entity.map[x, y];
-							int analyzer2 = entity.map[x, (y + entity.height / 2)];
-							if (analyzer > 0 && analyzer2 < 240)
+							int ground = entity.map[x, y];
+							int air = entity.map[x, (y + entity.height / 2)];
+							if (ground > 0 && air < 240)
 							{
 								// Shows the landing message only when the player is at that
 								// entity; the headline is set regardless.

@@ -839,16 +839,16 @@ namespace Startron
             int oneThird = radius / 3;
             int twoThirds = (radius / 3) * 2;
 
-            float anglesOffset = 0;
+            float startAngle = 0;
 
             // The outer loop runs gapSize - 1 times. A gapSize of 1 or less draws nothing.
-            for (int angleOffset = 1; angleOffset < gapSize; angleOffset ++)
+            for (int gapStep = 1; gapStep < gapSize; gapStep ++)
             {
                 // Radii are drawn in thirds: white below radius / 3, magenta below two thirds,
                 // blue beyond. For example, radius 30 switches colour at 10 and 20.
-                for (int rad = 1; rad <= radius; rad += angleOffset)
+                for (int rad = 1; rad <= radius; rad += gapStep)
                 {
-                    int masterAngle = (int)anglesOffset;
+                    int masterAngle = (int)startAngle;
 
                     if (rad < oneThird)
                     {
@@ -866,9 +866,9 @@ namespace Startron
                         }
                     }
 
-                    // The angle step is radius + angleOffset, so every ring has the same number of
+                    // The angle step is radius + gapStep, so every ring has the same number of
                     // points whatever its size. Outer rings therefore look sparser.
-                    for (int angle = masterAngle; angle < 360 + masterAngle; angle += radius + angleOffset)
+                    for (int angle = masterAngle; angle < 360 + masterAngle; angle += radius + gapStep)
                     {
                         int newX = (int)(Math.Sin(angle * (Math.PI / 180)) * rad);
                         int newY = (int)(-Math.Cos(angle * (Math.PI / 180)) * rad * 0.5f);
@@ -877,7 +877,7 @@ namespace Startron
 
                         // The start angle advances once per point drawn, not once per ring. This
                         // is what shifts each ring to form the spiral arms.
-                        anglesOffset += masterAngleOffset;
+                        startAngle += masterAngleOffset;
                     }
                 }
             }

@@ -33,18 +33,18 @@ namespace Startron
             // added.
             if (!added)
             {
-                bool added2 = false;
-                for (int i = 0; i < inventory.GetLength(0) && !added2; i++)
+                bool placed = false;
+                for (int i = 0; i < inventory.GetLength(0) && !placed; i++)
                 {
                     if (inventory[i, 0] == 0)
                     {
                         inventory[i, 0] = resource;
                         if (inventory[i, 1] < (short.MaxValue - amount)) inventory[i, 1] += amount;
                         else inventory[i, 1] = short.MaxValue - 1;
-                        added2 = true;
+                        placed = true;
                     }
                 }
-                return added2;
+                return placed;
             }
             return true;
         }

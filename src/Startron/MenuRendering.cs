@@ -34,11 +34,10 @@ namespace Startron {
 
         static void DrawPlanet (Entity entity) {
 
-            // size is the full map width in columns, b is the height of one layer, and c is the
-            // number of columns drawn.
+            // size is the full map width in columns.
             int size = 256;
-            int b = 64;
-            int c = 128;
+            int layerHeight = 64;
+            int columnsDrawn = 128;
 
             // These defaults stay in effect for any entity that is not type 3 or has an unlisted
             // subType. They are written to shared state, so later ground drawing in the same frame
@@ -88,41 +87,40 @@ namespace Startron {
 
             // Only columns 0 to 127 are drawn, which is half of the 256 map columns, the visible
             // face of the planet.
-            for (int x = 0; x < c; x++) {
+            for (int x = 0; x < columnsDrawn; x++) {
 
-                int xp = x;
+                for (int y = 0; y < layerHeight; y++) {
 
-                for (int y = 0; y < b; y++) {
-
-                    // Rows 0 to b-1 hold the ground layer and rows b to 2b-1 hold an overlay for
-                    // the same cell, so the map must be at least 2b rows tall.
-                    byte type = entity.map[xp, y];
+                    // Rows 0 to layerHeight - 1 hold the ground layer and rows layerHeight to
+                    // 2 * layerHeight - 1 hold an overlay for the same cell, so the map must be at
+                    // least 2 * layerHeight rows tall.
+                    byte type = entity.map[x, y];
 
                     if (type >= 184 && type <= 195) {
                         // Tiles 184 to 195 join to neighbours that connect as road, 196 to 203 to
                         // neighbours that connect as wire. Each side is checked on both the ground
-                        // tile and the overlay tile b rows below it. The y and x bounds checks
-                        // short-circuit, so an edge tile never reads off the map.
-                        SpaceDrawUtil.DrawConnector(entity.map[xp, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), x, y, (xp > littleAngleA && xp < littleAngleB) || xp > size + littleAngleA || xp < littleAngleB - size,
-                                                    y > 0 && (TileUtil.ConnectsRoad(entity.map[xp, y - 1]) || TileUtil.ConnectsRoad(entity.map[xp, y + b - 1])),
-                                                    xp < size - 1 && (TileUtil.ConnectsRoad(entity.map[xp + 1, y]) || TileUtil.ConnectsRoad(entity.map[xp + 1, y + b])),
-                                                    y < b - 1 && (TileUtil.ConnectsRoad(entity.map[xp, y + 1]) || TileUtil.ConnectsRoad(entity.map[xp, y + b + 1])),
-                                                    xp > 0 && (TileUtil.ConnectsRoad(entity.map[xp - 1, y]) || TileUtil.ConnectsRoad(entity.map[xp - 1, y + b])));
+                        // tile and the overlay tile layerHeight rows below it. The y and x bounds
+                        // checks short-circuit, so an edge tile never reads off the map.
+                        SpaceDrawUtil.DrawConnector(entity.map[x, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), x, y, (x > littleAngleA && x < littleAngleB) || x > size + littleAngleA || x < littleAngleB - size,
+                                                    y > 0 && (TileUtil.ConnectsRoad(entity.map[x, y - 1]) || TileUtil.ConnectsRoad(entity.map[x, y + layerHeight - 1])),
+                                                    x < size - 1 && (TileUtil.ConnectsRoad(entity.map[x + 1, y]) || TileUtil.ConnectsRoad(entity.map[x + 1, y + layerHeight])),
+                                                    y < layerHeight - 1 && (TileUtil.ConnectsRoad(entity.map[x, y + 1]) || TileUtil.ConnectsRoad(entity.map[x, y + layerHeight + 1])),
+                                                    x > 0 && (TileUtil.ConnectsRoad(entity.map[x - 1, y]) || TileUtil.ConnectsRoad(entity.map[x - 1, y + layerHeight])));
                     } else if (type >= 196 && type <= 203) {
-                        SpaceDrawUtil.DrawConnector(entity.map[xp, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), x, y, (xp > littleAngleA && xp < littleAngleB) || xp > size + littleAngleA || xp < littleAngleB - size,
-                                                    y > 0 && (TileUtil.ConnectsWire(entity.map[xp, y - 1]) || TileUtil.ConnectsWire(entity.map[xp, y + b - 1])),
-                                                    xp < size - 1 && (TileUtil.ConnectsWire(entity.map[xp + 1, y]) || TileUtil.ConnectsWire(entity.map[xp + 1, y + b])),
-                                                    y < b - 1 && (TileUtil.ConnectsWire(entity.map[xp, y + 1]) || TileUtil.ConnectsWire(entity.map[xp, y + b + 1])),
-                                                    xp > 0 && (TileUtil.ConnectsWire(entity.map[xp - 1, y]) || TileUtil.ConnectsWire(entity.map[xp - 1, y + b])));
+                        SpaceDrawUtil.DrawConnector(entity.map[x, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), x, y, (x > littleAngleA && x < littleAngleB) || x > size + littleAngleA || x < littleAngleB - size,
+                                                    y > 0 && (TileUtil.ConnectsWire(entity.map[x, y - 1]) || TileUtil.ConnectsWire(entity.map[x, y + layerHeight - 1])),
+                                                    x < size - 1 && (TileUtil.ConnectsWire(entity.map[x + 1, y]) || TileUtil.ConnectsWire(entity.map[x + 1, y + layerHeight])),
+                                                    y < layerHeight - 1 && (TileUtil.ConnectsWire(entity.map[x, y + 1]) || TileUtil.ConnectsWire(entity.map[x, y + layerHeight + 1])),
+                                                    x > 0 && (TileUtil.ConnectsWire(entity.map[x - 1, y]) || TileUtil.ConnectsWire(entity.map[x - 1, y + layerHeight])));
                     } else {
-                        // The lit test also counts xp > size + A and xp < B - size, so the lit
+                        // The lit test also counts x > size + A and x < B - size, so the lit
                         // band wraps around column 0 of the 256-wide map.
-                        SpaceDrawUtil.DrawTile(entity.map[xp, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), (xp > littleAngleA && xp < littleAngleB) || xp > size + littleAngleA || xp < littleAngleB - size);
+                        SpaceDrawUtil.DrawTile(entity.map[x, y], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), (x > littleAngleA && x < littleAngleB) || x > size + littleAngleA || x < littleAngleB - size);
                     }
 
                     // Overlay value 15 or 0 is skipped so the ground tile under it stays visible.
-                    if (entity.map[xp, y + b] != 15 && entity.map[xp, y + b] != 0) {
-                        SpaceDrawUtil.DrawTile(entity.map[xp, y + b], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), (xp > littleAngleA && xp < littleAngleB) || xp > size + littleAngleA || xp < littleAngleB - size);
+                    if (entity.map[x, y + layerHeight] != 15 && entity.map[x, y + layerHeight] != 0) {
+                        SpaceDrawUtil.DrawTile(entity.map[x, y + layerHeight], (int)((xStart + x) * GameState.menuZoom), (int)((yStart + y) * GameState.menuZoom), (x > littleAngleA && x < littleAngleB) || x > size + littleAngleA || x < littleAngleB - size);
                     }
                 }
             }

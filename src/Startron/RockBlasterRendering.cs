@@ -47,9 +47,9 @@ namespace Startron
                         {
                             // Drawn size, 6 for large and 3 for small; collision uses a smaller
                             // box derived the same way.
-                            int hitBoxSize = (r.health > 5 ? 6 : 3);
+                            int radius = (r.health > 5 ? 6 : 3);
                             // The boundary arguments keep rock drawing inside the play area frame.
-                            GeneralDrawUtil.DrawRock(15, 0, screenStartX + (int)r.x, screenStartY + (int)r.y, hitBoxSize, '█', r.angle, GameState.midScreenY - 20, GameState.midScreenY + 20, GameState.midScreenX - 40, GameState.midScreenX + 40);
+                            GeneralDrawUtil.DrawRock(15, 0, screenStartX + (int)r.x, screenStartY + (int)r.y, radius, '█', r.angle, GameState.midScreenY - 20, GameState.midScreenY + 20, GameState.midScreenX - 40, GameState.midScreenX + 40);
                         }
                     }
                 }

@@ -83,14 +83,14 @@ namespace Startron.MazeBase
                     // follows from its sine, scaled by 108 around midScreenX.
                     node.angleToNode = GameState.cam3DAY + (Math.Atan2(GameState.cam3DX - node.x, node.z - GameState.cam3DZ) * (180 / Math.PI));
 
-                    var caV0 = Math.Sin(node.angleToNode * (Math.PI / 180));
-                    var caH0 = 1 - (caV0 * 0.1);
+                    var rightness = Math.Sin(node.angleToNode * (Math.PI / 180));
+                    var closeness = 1 - (rightness * 0.1);
 
-                    node.drawX = (int)(Graphics3DUtil.midScreenX - (caV0 * 108));
+                    node.drawX = (int)(Graphics3DUtil.midScreenX - (rightness * 108));
                     // Half-height shrinks with log10 of the distance: 45 - 25·log10(d). At d = 10
-                    // this gives 20, and at d = 100 it gives -5, which is clamped to 0. caH0 adds
-                    // a slight skew of ±10% by bearing.
-                    node.drawY = caH0 * (45 - (25 * Math.Log10(Math.Sqrt(((GameState.cam3DX - node.x) * (GameState.cam3DX - node.x)) + ((GameState.cam3DZ - node.z) * (GameState.cam3DZ - node.z))))));
+                    // this gives 20, and at d = 100 it gives -5, which is clamped to 0. closeness
+                    // adds a slight skew of ±10% by bearing.
+                    node.drawY = closeness * (45 - (25 * Math.Log10(Math.Sqrt(((GameState.cam3DX - node.x) * (GameState.cam3DX - node.x)) + ((GameState.cam3DZ - node.z) * (GameState.cam3DZ - node.z))))));
 
                     if (node.drawY < 0)
                     {
@@ -116,19 +116,19 @@ namespace Startron.MazeBase
                     // walls seen from behind.
                     if (node1.drawX < node2.drawX)
                     {
-                        double x = node1.angleToNode;
-                        double y = node2.angleToNode;
+                        double angleA = node1.angleToNode;
+                        double angleB = node2.angleToNode;
 
                         // Node angles are unwrapped by 360 before averaging, so a pair straddling
                         // the wrap doesn't average to the opposite direction.
-                        if (x < y - 180) { x += 360; }
-                        if (y < x - 180) { y += 360; }
+                        if (angleA < angleB - 180) { angleA += 360; }
+                        if (angleB < angleA - 180) { angleB += 360; }
 
-                        var face0 = ProgramUtil.WrapValue((x + y) / 2);
+                        var midAngle = ProgramUtil.WrapValue((angleA + angleB) / 2);
 
                         // Only faces whose midpoint bearing lies within ±120 degrees of straight
                         // ahead, in either wrapped range, reach the depth buffer.
-                        if ((face0 < 120 && face0 > -120) || (face0 < 480 && face0 > 240))
+                        if ((midAngle < 120 && midAngle > -120) || (midAngle < 480 && midAngle > 240))
                         {
                             Graphics3DUtil.AddFaceToDepthBuffer(Resource.textures[face.textureIndex].bufferType, face.textureIndex, node1.drawX, (int)(Graphics3DUtil.midScreenY - node1.drawY * 2), node2.drawX, (int)(Graphics3DUtil.midScreenY + node2.drawY * 2), (int)((node1.y - GameState.cam3DY) * 2));
                         }
