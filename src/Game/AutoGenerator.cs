@@ -1368,10 +1368,9 @@ namespace Game
 								_ => GameState.species
 							};
 
-							// The constant converts degrees to radians. The ship is placed at x =
-							// sin(angle)·distance and z = -cos(angle)·0.5·distance, measured from
-							// the system's origin.
-							GameState.ships[GameState.shipCount] = new Ship(ShipUtil.GenerateName(), (int) ConstantAutoGeneration.SHIP_FACTIONS[random.Next(ConstantAutoGeneration.SHIP_FACTIONS.Length)], faction, 9, system.x, system.z, (int) (Math.Sin(angle * 0.017453292519943295) * distance), (int) (-Math.Cos(angle * 0.017453292519943295) * 0.5 * distance), 0, 0, true);
+							// The ship is placed at x = sin(angle)·distance and
+							// z = -cos(angle)·0.5·distance, measured from the system's origin.
+							GameState.ships[GameState.shipCount] = new Ship(ShipUtil.GenerateName(), (int) ConstantAutoGeneration.SHIP_FACTIONS[random.Next(ConstantAutoGeneration.SHIP_FACTIONS.Length)], faction, 9, system.x, system.z, (int) (Math.Sin(angle * (Math.PI / 180)) * distance), (int) (-Math.Cos(angle * (Math.PI / 180)) * 0.5 * distance), 0, 0, true);
 
 							// Ships in the home system never keep faction 5; they are moved to
 							// faction 3.
@@ -1802,8 +1801,8 @@ namespace Game
 					{
 						for (int distance = 1; distance < random.Next(10); distance++)
 						{
-							int x = (int) (seedX + Math.Cos(direction * 0.017453292519943295) * distance);
-							int z = (int) (seedZ + Math.Sin(direction * 0.017453292519943295) * distance);
+							int x = (int) (seedX + Math.Cos(direction * (Math.PI / 180)) * distance);
+							int z = (int) (seedZ + Math.Sin(direction * (Math.PI / 180)) * distance);
 
 							// Writes stay within x 0..62 and z 0..30, one short of the 64x32 map.
 							if (x >= 0 && x < 63 && z >= 0 && z < 31)
@@ -1944,8 +1943,8 @@ namespace Game
 				{
 					for (int distance = 1; distance < maxRadius; distance++)
 					{
-						int cx = (int) (x + Math.Cos(direction * 0.017453292519943295) * distance);
-						int cz = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * distance);
+						int cx = (int) (x + Math.Cos(direction * (Math.PI / 180)) * distance);
+						int cz = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * distance);
 
 						if (cx > 0 && cz > 0 && cx < 63 && cz < 31)
 						{
@@ -1956,8 +1955,8 @@ namespace Game
 						}
 					}
 
-					int ax = (int) (x + Math.Cos(direction * 0.017453292519943295) * maxRadius);
-					int az = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * maxRadius);
+					int ax = (int) (x + Math.Cos(direction * (Math.PI / 180)) * maxRadius);
+					int az = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * maxRadius);
 
 					if (ax > 0 && az > 0 && ax < 63 && az < 31)
 					{
@@ -2143,8 +2142,8 @@ namespace Game
 				{
 					for (int distance = 1; distance < maxRadius; distance++)
 					{
-						int cx = (int) (x + Math.Cos(direction * 0.017453292519943295) * distance);
-						int cz = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * distance);
+						int cx = (int) (x + Math.Cos(direction * (Math.PI / 180)) * distance);
+						int cz = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * distance);
 
 						if (cx > 0 && cz > 0 && cx < 63 && cz < 31)
 						{
@@ -2155,8 +2154,8 @@ namespace Game
 						}
 					}
 
-					int ax = (int) (x + Math.Cos(direction * 0.017453292519943295) * maxRadius);
-					int az = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * maxRadius);
+					int ax = (int) (x + Math.Cos(direction * (Math.PI / 180)) * maxRadius);
+					int az = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * maxRadius);
 
 					if (ax > 0 && az > 0 && ax < 63 && az < 31)
 					{
@@ -2639,8 +2638,8 @@ namespace Game
 				{
 					for (int distance = 1; distance <= 5; distance++)
 					{
-						int cx = (int) (x + Math.Cos(direction * 0.017453292519943295) * distance);
-						int cz = (int) (z + Math.Sin(direction * 0.017453292519943295) * distance);
+						int cx = (int) (x + Math.Cos(direction * (Math.PI / 180)) * distance);
+						int cz = (int) (z + Math.Sin(direction * (Math.PI / 180)) * distance);
 
 						// Makes sure it doesn't override the side of the map
 						if (cx >= 0 && cx < 63 && cz >= 0 && cz < 31)
@@ -2683,8 +2682,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 32; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 					byte tile = 98;
 
@@ -2816,8 +2815,8 @@ namespace Game
 
 				for (int direction = 0; direction < 360; direction += 5)
 				{
-					int cx = (int) (seedX + Math.Cos(direction * 0.017453292519943295) * distanceRange);
-					int cz = (int) (seedZ + 0.5 * Math.Sin(direction * 0.017453292519943295) * distanceRange);
+					int cx = (int) (seedX + Math.Cos(direction * (Math.PI / 180)) * distanceRange);
+					int cz = (int) (seedZ + 0.5 * Math.Sin(direction * (Math.PI / 180)) * distanceRange);
 
 					// Only the crater rim is drawn. Each point sits at the full range in one of 72
 					// directions.
@@ -2869,8 +2868,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 64; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 					byte tile = (byte) (icePlanet ? 102 : 99);
 
 					if (!hasBorders)
@@ -3177,8 +3176,8 @@ namespace Game
 
 					for (int direction = 0; direction < 360; direction += 5)
 					{
-						int cx = (int) (seedX + Math.Cos(direction * 0.017453292519943295) * distanceRange);
-						int cz = (int) (seedZ + 0.5 * Math.Sin(direction * 0.017453292519943295) * distanceRange);
+						int cx = (int) (seedX + Math.Cos(direction * (Math.PI / 180)) * distanceRange);
+						int cz = (int) (seedZ + 0.5 * Math.Sin(direction * (Math.PI / 180)) * distanceRange);
 
 						if (cx > 0 && cz > 0 && cx < 255 && cz < 63)
 						{
@@ -3453,8 +3452,8 @@ namespace Game
 						nd -= radiusVariance[direction];
 					}
 
-					int sx = x + (int) (Math.Cos(direction * 0.017453292519943295) * nd);
-					int sz = z + (int) (Math.Sin(direction * 0.017453292519943295) * nd);
+					int sx = x + (int) (Math.Cos(direction * (Math.PI / 180)) * nd);
+					int sz = z + (int) (Math.Sin(direction * (Math.PI / 180)) * nd);
 
 					if (entity.GetGround(sx, sz) != 0)
 					{
@@ -3499,8 +3498,8 @@ namespace Game
 						nd -= radiusVariance[direction];
 					}
 
-					int sx = x + (int) (Math.Cos(direction * 0.017453292519943295) * nd);
-					int sz = z + (int) (Math.Sin(direction * 0.017453292519943295) * nd);
+					int sx = x + (int) (Math.Cos(direction * (Math.PI / 180)) * nd);
+					int sz = z + (int) (Math.Sin(direction * (Math.PI / 180)) * nd);
 
 					if (entity.GetGround(sx, sz) != 0)
 					{
@@ -3541,8 +3540,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 64; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 					// Water worlds start from ground 1 instead of 99. Islands then raise land over
 					// it.
@@ -3578,15 +3577,15 @@ namespace Game
 
 				for (int i = 0; i < random.Next(30); i++)
 				{
-					centerX += (int) (Math.Sin(random.Next(360) * 0.017453292519943295) * range);
-					centerZ += (int) (-Math.Cos(random.Next(360) * 0.017453292519943295) * range * 0.5);
+					centerX += (int) (Math.Sin(random.Next(360) * (Math.PI / 180)) * range);
+					centerZ += (int) (-Math.Cos(random.Next(360) * (Math.PI / 180)) * range * 0.5);
 
 					for (int direction = 0; direction < 360; direction++)
 					{
 						for (int distance = 1; distance < range; distance++)
 						{
-							int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-							int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+							int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+							int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 							byte tile = entity.GetGround(centerX + cx, centerZ + cz);
 
@@ -4066,13 +4065,13 @@ namespace Game
 			// and draws 16 stringers on a random half of the rings.
 			while (start > 1)
 			{
-				int seedZ = (int) (32 + Math.Sin(dToAStart * 0.017453292519943295) * start * 0.5);
+				int seedZ = (int) (32 + Math.Sin(dToAStart * (Math.PI / 180)) * start * 0.5);
 
 				if (random.Next(2) == 0)
 				{
 					for (byte stringers = 0; stringers < seedX; stringers++)
 					{
-						int cx = (int) (64 + Math.Cos(dToAStart * 0.017453292519943295) * start);
+						int cx = (int) (64 + Math.Cos(dToAStart * (Math.PI / 180)) * start);
 						int cz = seedZ;
 						byte dropDirection = (byte) random.Next(4);
 
@@ -4305,8 +4304,8 @@ namespace Game
 			{
 				for (int distance = 10; distance < 14; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 					entity.SetGroundRaw(centreX + cx, centreZ + cz, 134);
 				}
 			}
@@ -4325,8 +4324,8 @@ namespace Game
 			// Platting used to hold the arms up
 			for (int direction = 0; direction < 360; direction++)
 			{
-				int cx = (int) (Math.Sin(direction * 0.017453292519943295) * 12d);
-				int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * 12d * 0.5);
+				int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * 12d);
+				int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * 12d * 0.5);
 				entity.SetGroundRaw(centreX + cx, centreZ + cz, cx % 3 == 0 && cz % 3 == 0 ? (byte) 139 : (byte) 134);
 			}
 
@@ -4351,8 +4350,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 16; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 					entity.SetGroundRaw(centreX + cx, centreZ + cz, 134);
 				}
 			}
@@ -4362,8 +4361,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 16; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 					if (cz % 4 == 0 && cz % 2 == 0 && cx % 3 == 0 && distance < 15)
 					{
@@ -4384,8 +4383,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < size; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 					entity.SetGroundRaw(centreX + size + cx, centreZ - sizeHalf + cz, 130);
 				}
@@ -4425,8 +4424,8 @@ namespace Game
 
 			for (int direction = 0; direction < 360; direction += 5)
 			{
-				int cx = centreX + (int) (Math.Sin(direction * 0.017453292519943295) * radius);
-				int cz = centreZ + (int) (-Math.Cos(direction * 0.017453292519943295) * radius * 0.5);
+				int cx = centreX + (int) (Math.Sin(direction * (Math.PI / 180)) * radius);
+				int cz = centreZ + (int) (-Math.Cos(direction * (Math.PI / 180)) * radius * 0.5);
 
 				if (cz > northPad && cz < southPad)
 				{
@@ -4436,8 +4435,8 @@ namespace Game
 
 			for (int direction = 0; direction < 360; direction += 5)
 			{
-				int cx = centreX + (int) (Math.Sin(direction * 0.017453292519943295) * radius * 0.5);
-				int cz = centreZ + (int) (-Math.Cos(direction * 0.017453292519943295) * radius * 0.5);
+				int cx = centreX + (int) (Math.Sin(direction * (Math.PI / 180)) * radius * 0.5);
+				int cz = centreZ + (int) (-Math.Cos(direction * (Math.PI / 180)) * radius * 0.5);
 
 				if (cz > northPad && cz < southPad)
 				{
@@ -4950,14 +4949,14 @@ namespace Game
 				int distance = 11;
 				// Both rims are ellipses stretched ×2 along x, at radii 11 and 16. Tiles alternate
 				// between 134 and 141 by (x + z) parity.
-				int cx = 32 + (int) (Math.Cos(direction * 0.017453292519943295) * distance * 2);
-				int cz = 16 + (int) (Math.Sin(direction * 0.017453292519943295) * distance);
+				int cx = 32 + (int) (Math.Cos(direction * (Math.PI / 180)) * distance * 2);
+				int cz = 16 + (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
 
 				entity.SetGround(cx, cz, (cx + cz) % 2 == 0 ? (byte) 134 : (byte) 141);
 
 				distance = 16;
-				cx = 32 + (int) (Math.Cos(direction * 0.017453292519943295) * distance * 2);
-				cz = 16 + (int) (Math.Sin(direction * 0.017453292519943295) * distance);
+				cx = 32 + (int) (Math.Cos(direction * (Math.PI / 180)) * distance * 2);
+				cz = 16 + (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
 
 				entity.SetGround(cx, cz, (cx + cz) % 2 == 0 ? (byte) 134 : (byte) 141);
 			}
@@ -4969,8 +4968,8 @@ namespace Game
 				int position = random.Next(360);
 				// Wreckage only lands between the two rims.
 				int distance = random.Next(11, 16);
-				int cx = 32 + (int) (Math.Cos(position * 0.017453292519943295) * distance * 2);
-				int cz = 16 + (int) (Math.Sin(position * 0.017453292519943295) * distance);
+				int cx = 32 + (int) (Math.Cos(position * (Math.PI / 180)) * distance * 2);
+				int cz = 16 + (int) (Math.Sin(position * (Math.PI / 180)) * distance);
 
 				switch (random.Next(4))
 				{
@@ -5001,8 +5000,8 @@ namespace Game
 				{
 					for (int distance = 1; distance < maxRadius; distance++)
 					{
-						int cx = (int) (x + Math.Cos(direction * 0.017453292519943295) * distance);
-						int cz = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * distance);
+						int cx = (int) (x + Math.Cos(direction * (Math.PI / 180)) * distance);
+						int cz = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * distance);
 
 						if (cx > 0 && cz > 0 && cx < 63 && cz < 31)
 						{
@@ -5013,8 +5012,8 @@ namespace Game
 						}
 					}
 
-					int ax = (int) (x + Math.Cos(direction * 0.017453292519943295) * maxRadius);
-					int az = (int) (z + 0.5 * Math.Sin(direction * 0.017453292519943295) * maxRadius);
+					int ax = (int) (x + Math.Cos(direction * (Math.PI / 180)) * maxRadius);
+					int az = (int) (z + 0.5 * Math.Sin(direction * (Math.PI / 180)) * maxRadius);
 
 					if (ax > 0 && az > 0 && ax < 63 && az < 31)
 					{
@@ -5029,8 +5028,8 @@ namespace Game
 			// Spawn port generation
 			int direction2 = random.Next(360);
 			int distance2 = 11;
-			int cx2 = 32 + (int) (Math.Cos(direction2 * 0.017453292519943295) * distance2 * 2);
-			int cz2 = 16 + (int) (Math.Sin(direction2 * 0.017453292519943295) * distance2);
+			int cx2 = 32 + (int) (Math.Cos(direction2 * (Math.PI / 180)) * distance2 * 2);
+			int cz2 = 16 + (int) (Math.Sin(direction2 * (Math.PI / 180)) * distance2);
 
 			// Because it'll probably spawn inside of the entity otherwise
 			GenerateRandomFilledCircle(entity, cx2, cz2, 98, 7);
@@ -5093,8 +5092,8 @@ namespace Game
 			{
 				for (int distance = 1; distance < 16; distance++)
 				{
-					int cx = (int) (Math.Sin(direction * 0.017453292519943295) * distance);
-					int cz = (int) (-Math.Cos(direction * 0.017453292519943295) * distance * 0.5);
+					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
+					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
 
 					entity.SetGroundRaw(x + cx, z + cz, random.Next(4) == 0 ? (byte) 102 : (byte) 98);
 					entity.SetGroundRaw(x + entity.GetEditableWidth() + cx, z + cz, random.Next(4) == 0 ? (byte) 102 : (byte) 98);

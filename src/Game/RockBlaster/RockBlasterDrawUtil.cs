@@ -27,9 +27,8 @@ namespace Game.RockBlaster
 
                 for (int j = 1; j <= maxRadius; j++)
                 {
-                    // The constant converts degrees to radians.
-                    var nextX = (int)(Math.Sin((angle + i) * 0.01745329251994329576923690768489) * j);
-                    var nextY = (int)(-Math.Cos((angle + i) * 0.01745329251994329576923690768489) * j * 0.5);
+                    var nextX = (int)(Math.Sin((angle + i) * (Math.PI / 180)) * j);
+                    var nextY = (int)(-Math.Cos((angle + i) * (Math.PI / 180)) * j * 0.5);
 
                     if (x + nextX >= leftBound && x + nextX < rightBound && y + nextY >= topBound && y + nextY < bottomBound)
                     {
