@@ -529,7 +529,7 @@ namespace Startron
                                                             {
                                                                 for (int i = 0; i < buildTemplate.resources.GetLength(0); i++)
                                                                 {
-                                                                    InventoryUtil.Take(GameState.inventory, buildTemplate.resources[i, 0], (short) buildTemplate.resources[i, 1]);
+                                                                    InventoryUtil.Take(GameState.inventory, buildTemplate.resources[i, 0], buildTemplate.resources[i, 1]);
                                                                 }
                                                             }
                                                             
@@ -1237,7 +1237,7 @@ namespace Startron
                                     // Clouds drift left around the centre column 64 and wrap 3
                                     // cells beyond the row's limit on each side. For example, with
                                     // a limit of 20, a cloud passing x < 41 jumps to x = 87.
-                                    if (cloud.x < 64 - GameState.cloudLimits[cloud.y] + -3)
+                                    if (cloud.x < 64 - GameState.cloudLimits[cloud.y] - 3)
                                     {
                                         cloud.x = 64 + GameState.cloudLimits[cloud.y] + 3;
                                     }

@@ -12,7 +12,7 @@ namespace Startron {
             if (GameState.destructionSystemOn && GameState.destructionCountdown > 0) {
                 GeneralDrawUtil.DrawBox(4, GameState.midScreenX - 5, 2, GameState.midScreenX + 5, 7);
                 GeneralDrawUtil.DrawBox(0, GameState.midScreenX - 4, 3, GameState.midScreenX + 4, 6);
-                GeneralDrawUtil.DrawCentreText("T - " + GameState.destructionCountdown, (int)GameState.midScreenX, 4);
+                GeneralDrawUtil.DrawCentreText("T - " + GameState.destructionCountdown, GameState.midScreenX, 4);
             }
 
             GeneralDrawUtil.DrawBox(GameState.neutralInterfaceColour, 0, GameState.screenHeight - 4, 16, GameState.screenHeight);
@@ -21,7 +21,7 @@ namespace Startron {
 
             // The bridge's own row holds the ready room, which only the bridge leads to.
             GeneralDrawUtil.DrawBox(GameState.neutralInterfaceColour, GameState.screenWidth - 16, GameState.screenHeight - 8, GameState.screenWidth, GameState.screenHeight);
-            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), GameState.screenWidth - 15, GameState.screenHeight - 7, '\u0060');
+            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), GameState.screenWidth - 15, GameState.screenHeight - 7, '`');
             GeneralDrawUtil.DrawText(GameState.text.GetText("transmissions") + (GameState.flashTransmission ? "‼" : ""), GameState.screenWidth - 15, GameState.screenHeight - 6, 'r');
             GeneralDrawUtil.DrawText(GameState.text.GetText("readyRoom"), GameState.screenWidth - 15, GameState.screenHeight - 5, 'y');
             if (!GameState.destructionSystemOn) GeneralDrawUtil.DrawText(GameState.text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 4, 'v');

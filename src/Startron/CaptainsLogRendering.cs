@@ -7,7 +7,7 @@ namespace Startron {
 
         public static void Draw() {
             GeneralDrawUtil.DrawBox(GameState.actionInterfaceColour, 1, 10, 67, 31);
-            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), 2, 11, '\u0060');
+            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), 2, 11, '`');
             GeneralDrawUtil.DrawBox(0, 2, 12, 66, 29);
             for (int i = 0; i < 16; i++) {
                 string line = i == GameState.captainsLogLine ? GameState.typedString + (GameState.flash ? "_" : "") : GameState.captainsLog[i];

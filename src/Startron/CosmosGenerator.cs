@@ -397,7 +397,7 @@ static class CosmosGenerator {
           break;
         default:
           // Belts are lettered from A within each system.
-          name=GameState.text.GetText(systemCount % 3==0 ? "asteroids" : "rocks") + " " + (char)(asteroidIndex + 65);
+          name=GameState.text.GetText(systemCount % 3==0 ? "asteroids" : "rocks") + " " + (char)('A' + asteroidIndex);
           asteroidIndex++;
           distance=random.Next(50,130);
           break;
@@ -720,7 +720,7 @@ static class CosmosGenerator {
   // inside the round face, with a dwelling, a wall and two fuel pumps (126), mirrored as a bare
   // pad on the other side. It sets one of the three ratings to 128.
   static void GeneratePlanetPetroopStation(Entity entity,bool first) {
-    if (random.Next(10)==0 | first) {
+    if (random.Next(10)==0 || first) {
       int x=random.Next(2)==0 ? 84 : 44;
       int y=random.Next(2)==0 ? 20 : 44;
       for (int i=-2; i <= 2; i++) {

@@ -1355,7 +1355,7 @@ namespace Startron
                         DrawCharacter((short)Colours.Black, (short)Colours.DarkGrey, 'Ω', x, y);
                         break;
                     }
-                case (byte)(byte)Tiles.LaserArrowUp:
+                case (byte)Tiles.LaserArrowUp:
                     {
                         DrawCharacter((short)Colours.White, (short)Colours.DarkGrey, '↑', x, y);
                         break;

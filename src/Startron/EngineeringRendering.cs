@@ -124,7 +124,7 @@ namespace Startron {
             if (GameState.destructionSystemOn && GameState.destructionCountdown > 0) {
                 GeneralDrawUtil.DrawBox(4, (GameState.midScreenX - 5), 2, GameState.midScreenX + 5, 7);
                 GeneralDrawUtil.DrawBox(0, (GameState.midScreenX - 4), 3, GameState.midScreenX + 4, 6);
-                GeneralDrawUtil.DrawCentreText("T - " + GameState.destructionCountdown, (int)GameState.midScreenX, 4);
+                GeneralDrawUtil.DrawCentreText("T - " + GameState.destructionCountdown, GameState.midScreenX, 4);
                 if (GameState.flash) {
                     // This flashing cell sits at fixed screen coordinates, not relative to the
                     // middle of the screen.
@@ -141,7 +141,7 @@ namespace Startron {
             GeneralDrawUtil.DrawText(GameState.text.GetText("quit"), 1, GameState.screenHeight - 2, 'q');
 
             GeneralDrawUtil.DrawBox(GameState.neutralInterfaceColour, GameState.screenWidth - 16, GameState.screenHeight - 8, GameState.screenWidth, GameState.screenHeight);
-            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), GameState.screenWidth - 15, GameState.screenHeight - 7, '\u0060');
+            GeneralDrawUtil.DrawText(GameState.text.GetText("log"), GameState.screenWidth - 15, GameState.screenHeight - 7, '`');
             GeneralDrawUtil.DrawText(GameState.text.GetText("transmissions") + (GameState.flashTransmission ? "‼" : ""), GameState.screenWidth - 15, GameState.screenHeight - 6, 'r');
             GeneralDrawUtil.DrawText(GameState.text.GetText("bridge"), GameState.screenWidth - 15, GameState.screenHeight - 5, 'b');
             if (!GameState.destructionSystemOn) GeneralDrawUtil.DrawText(GameState.text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 4, 'v');

@@ -48,7 +48,7 @@ namespace Startron
 			for (int cycleCount = 128; !landed && cycleCount > 0; cycleCount--)
 			{
 				int systemIndex = random.Next(GameState.systemCount);
-				Startron.System system = GameState.systems[systemIndex];
+				System system = GameState.systems[systemIndex];
 				if (system.entities.Length > 0)
 				{
 					int entityIndex = random.Next(system.entities.Length);

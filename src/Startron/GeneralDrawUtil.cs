@@ -227,7 +227,7 @@ namespace Startron
                     // right edge is checked here; the other edges are checked by DrawCharacter.
                     if (xStart + x < screenWidth && chars[x] != (char)8359)
                     {
-                        DrawCharacter((short)ConsoleColors.White, (Char)chars[x], xStart + x, yStart + y);
+                        DrawCharacter((short)ConsoleColors.White, chars[x], xStart + x, yStart + y);
                     }
                 }
 
@@ -243,7 +243,7 @@ namespace Startron
             {
                 if (xStart + x < screenWidth && chars[x] != (char)8359)
                 {
-                    DrawCharacter((short)ConsoleColors.White, (Char)chars[x], xStart + x, yStart);
+                    DrawCharacter((short)ConsoleColors.White, chars[x], xStart + x, yStart);
                 }
             }
         }
@@ -277,7 +277,7 @@ namespace Startron
             {
                 if (xStart + x < screenWidth && chars[x] != (char)8359)
                 {
-                    DrawCharacter((short)ConsoleColors.White, (Char)chars[x], xStart + x, yStart);
+                    DrawCharacter((short)ConsoleColors.White, chars[x], xStart + x, yStart);
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace Startron
             {
                 if (xStart + x < screenWidth && chars[x] != (char)8359)
                 {
-                    DrawCharacter((short)ConsoleColors.White, (Char)chars[x], xStart + x, yStart);
+                    DrawCharacter((short)ConsoleColors.White, chars[x], xStart + x, yStart);
                 }
             }
         }
@@ -1041,7 +1041,7 @@ namespace Startron
                         if (x < screenWidth && chars[x] != (char)8359)
                         {
                             DrawCharacter((short)ConsoleColors.White, 
-                                (short)ConsoleColors.Black, (Char)chars[x], x, y);
+                                (short)ConsoleColors.Black, chars[x], x, y);
                         }
                     }
 
@@ -1123,7 +1123,7 @@ namespace Startron
 
                 // The background follows the same rule as DrawTile: the lit or dark ground colour
                 // of the body being drawn.
-                DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, 
+                DrawCharacter(lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, 
                     (lit ? GameState.litGroundColour : GameState.darkGroundColour), 
                     chosenCharacter, x, y);
             }
@@ -1203,7 +1203,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.DarkBlue, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≈', x, y);
                     break;
                 case 2: // Grass
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'α', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'α', x, y);
                     break;
                 case 3: // Base wall
                     DrawCharacter((short)ConsoleColors.DarkMagenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
@@ -1218,28 +1218,28 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≡', x, y);
                     break;
                 case 7: // Portal Off
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.DarkRed), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.Red : ConsoleColors.DarkRed), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 8: // Portal On
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Red : ConsoleColors.MintGreen), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.Red : ConsoleColors.MintGreen), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 9: // Fire
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkBlue : ConsoleColors.Blue), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.DarkBlue : ConsoleColors.Blue), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 10: // Dark spot
                     DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 11:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkMagenta : ConsoleColors.Magenta), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '░', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.DarkMagenta : ConsoleColors.Magenta), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '░', x, y);
                     break;
                 case 12: // Diamond
                     DrawCharacter((short)(ConsoleColors.White), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♦', x, y);
                     break;
                 case 13: // Railing
-                    DrawCharacter((short)(lit == true ? ConsoleColors.Green : ConsoleColors.Yellow), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.Green : ConsoleColors.Yellow), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 14:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '•', x, y);
                     break;
                 case 16: // Star field
                     // Tiles 16, 17, 35, 131, 140 and 142 pick colours at random on every call, so
@@ -1258,7 +1258,7 @@ namespace Startron
                     DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)ConsoleColors.DarkBlue, '◘', x, y);
                     break;
                 case 33: // Bed, white in space, dark red on planet
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 34: // Base Wall
                     DrawCharacter((short)ConsoleColors.DarkMagenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
@@ -1285,7 +1285,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 42:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)(lit == true ? ConsoleColors.DarkRed : ConsoleColors.Magenta), '◘', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)(lit ? ConsoleColors.DarkRed : ConsoleColors.Magenta), '◘', x, y);
                     break;
                 case 43:
                     DrawCharacter((short)ConsoleColors.White, (lit ? GameState.litGroundColour : GameState.darkGroundColour), ':', x, y);
@@ -1294,10 +1294,10 @@ namespace Startron
                     DrawCharacter(lit ? (short)ConsoleColors.Green : (short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '■', x, y);
                     break;
                 case 45:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▬', x, y);
                     break;
                 case 46:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)ConsoleColors.Black, '◘', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (short)ConsoleColors.Black, '◘', x, y);
                     break;
                 case 64:
                     DrawCharacter((short)ConsoleColors.LightGrey, (short)ConsoleColors.Black, '░', x, y);
@@ -1306,39 +1306,39 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.DarkGrey, (short)ConsoleColors.Black, '▒', x, y);
                     break;
                 case 94:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '#', x, y);
                     break;
                 case 95:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), '▓', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (short)(lit ? ConsoleColors.DarkGrey : ConsoleColors.Black), '▓', x, y);
                     break;
                 case 96:
                     DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'α', x, y);
                     break;
                 case 97:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '☺', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '☺', x, y);
                     break;
                 case 98:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
                     break;
                 case 99: // Water
-                    DrawCharacter((short)ConsoleColors.Black, (short)ConsoleColors.Red, lit == true ? '░' : '▓', x, y);
+                    DrawCharacter((short)ConsoleColors.Black, (short)ConsoleColors.Red, lit ? '░' : '▓', x, y);
                     break;
                 case 100: // Water
-                    DrawCharacter(lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)ConsoleColors.Red, lit == true ? '░' : '▓', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)ConsoleColors.Red, lit ? '░' : '▓', x, y);
                     break;
                 case 101: // Water
                     DrawCharacter(lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (short)ConsoleColors.Red, '♣', x, y);
                     break;
                 case 102: // Water
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.DarkGrey), (short)(lit == true ? ConsoleColors.LightBlue : ConsoleColors.Blue), '▒', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.White : ConsoleColors.DarkGrey), (short)(lit ? ConsoleColors.LightBlue : ConsoleColors.Blue), '▒', x, y);
                     break;
                 case 103: // Work station
                 case 121:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '⌂', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.DarkGrey : ConsoleColors.Black), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '⌂', x, y);
                     break;
                 case 104: // Info sign
                     // The background alternates between red and blue with GameState.flash.
-                    DrawCharacter((short)(lit == true ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), GameState.flash == true ? (short)ConsoleColors.Red : (short)ConsoleColors.Blue, '◘', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.LightGrey : ConsoleColors.DarkGrey), GameState.flash ? (short)ConsoleColors.Red : (short)ConsoleColors.Blue, '◘', x, y);
                     break;
                 case 105: // Metal Plating 1
                     DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'Æ', x, y);
@@ -1353,7 +1353,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '∩', x, y);
                     break;
                 case 109: // Cake
-                    DrawCharacter((short)ConsoleColors.DarkBlue, lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, '♦', x, y);
+                    DrawCharacter((short)ConsoleColors.DarkBlue, lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, '♦', x, y);
                     break;
                 case 110: // Cake
                     DrawCharacter((short)ConsoleColors.DarkBlue, (short)ConsoleColors.Blue, '≡', x, y);
@@ -1362,36 +1362,36 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'Ω', x, y);
                     break;
                 case 112: // Energy arrow north
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↑', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↑', x, y);
                     break;
                 case 113: // Energy arrow east
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '→', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '→', x, y);
                     break;
                 case 114: // Energy arrow south
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↓', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↓', x, y);
                     break;
                 case 115: // Energy arrow west
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '←', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '←', x, y);
                     break;
                 case 116: // Energy arrow north/south
                 case 117:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↕', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↕', x, y);
                     break;
                 case 118: // Energy arrow east/west
                 case 119:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↔', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Black : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '↔', x, y);
                     break;
                 case 120: // Mine cart
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '◙', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '◙', x, y);
                     break;
                 case 122: // Mine cart
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit == true ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '∩', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, lit ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, '∩', x, y);
                     break;
                 case 123: // Barrier
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ß', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ß', x, y);
                     break;
                 case 124: // Food spiral
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '8', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '8', x, y);
                     break;
                 case 128:
                     DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'δ', x, y);
@@ -1406,13 +1406,13 @@ namespace Startron
                     DrawCharacter(random.Next(2) == 0 ? (short)ConsoleColors.MintGreen : (short)ConsoleColors.Green, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '♠', x, y);
                     break;
                 case 132:
-                    DrawCharacter(lit == true ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▒', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.White : (short)ConsoleColors.LightGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▒', x, y);
                     break;
                 case 133: // Barrier
-                    DrawCharacter(lit == true ? (short)ConsoleColors.Blue : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≡', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.Blue : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≡', x, y);
                     break;
                 case 134: // Rock
-                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '█', x, y);
                     break;
                 case 135: // Crate
                     DrawCharacter((short)ConsoleColors.MintGreen, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '*', x, y);
@@ -1424,7 +1424,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '*', x, y);
                     break;
                 case 138: // Rock
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'σ', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkMagenta : (short)ConsoleColors.Magenta, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'σ', x, y);
                     break;
                 case 139: // Rock #
                     // The shared background expression is passed here as the front colour. The
@@ -1438,7 +1438,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Black, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▄', x, y);
                     break;
                 case 142: // Bolt receiver
-                    DrawCharacter(lit == true ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, random.Next(2) == 0 ? (short)ConsoleColors.Blue : (short)ConsoleColors.DarkBlue, '◘', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.LightGrey : (short)ConsoleColors.DarkGrey, random.Next(2) == 0 ? (short)ConsoleColors.Blue : (short)ConsoleColors.DarkBlue, '◘', x, y);
                     break;
                 case 143: // Hedge
                     // Only the front colour is set, so the hedge sits on whatever background is
@@ -1446,10 +1446,10 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.White, '#', x, y);
                     break;
                 case 144: // Outdoor crop
-                    DrawCharacter(lit == true ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (short)ConsoleColors.DarkGrey, '░', x, y);
+                    DrawCharacter(lit ? (short)ConsoleColors.DarkGrey : (short)ConsoleColors.Black, (short)ConsoleColors.DarkGrey, '░', x, y);
                     break;
                 case 204:
-                    DrawCharacter((short)(lit == true ? ConsoleColors.MintGreen : ConsoleColors.Green), (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ç', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.MintGreen : ConsoleColors.Green), (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ç', x, y);
                     break;
                 case 205:
                     DrawCharacter(lit ? (short)ConsoleColors.Red : (short)ConsoleColors.DarkRed, (lit ? GameState.litGroundColour : GameState.darkGroundColour), '▲', x, y);
@@ -1488,7 +1488,7 @@ namespace Startron
                     DrawCharacter((short)ConsoleColors.Yellow, (lit ? GameState.litGroundColour : GameState.darkGroundColour), 'ä', x, y);
                     break;
                 case 252: // Boost Lights
-                    DrawCharacter((short)(lit == true ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≈', x, y);
+                    DrawCharacter((short)(lit ? ConsoleColors.White : ConsoleColors.LightGrey), (lit ? GameState.litGroundColour : GameState.darkGroundColour), '≈', x, y);
                     break;
             }
         }

@@ -416,7 +416,7 @@ namespace Startron {
 					GameState.menuTitlePosition += 0.5f;
 				}
 				if (GameState.menuButtonPosition > -8) {
-					GameState.menuButtonPosition += -1;
+					GameState.menuButtonPosition -= 1;
 				}
 				lastStarTime = millis;
 			}
@@ -451,7 +451,7 @@ namespace Startron {
 								// Clouds drift left and wrap to the right edge of their row's span
 								// around column 64, with 3 columns of margin each side; for a
 								// limit of 10 the cloud jumps from x 50 to 77.
-								if (cloud.x < (64 - GameState.cloudLimits[y]) + -3) {
+								if (cloud.x < 64 - GameState.cloudLimits[y] - 3) {
 									cloud.x = (64 + GameState.cloudLimits[y]) + 3;
 								}
 							} else {

@@ -165,8 +165,8 @@ namespace Startron {
 
             // Harder to get help text.
             if (GameState.squished) {
-                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("squishedHelp1"), (int)GameState.midScreenX, GameState.screenHeight - 4);
-                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("squishedHelp2"), (int)GameState.midScreenX, GameState.screenHeight - 3);
+                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("squishedHelp1"), GameState.midScreenX, GameState.screenHeight - 4);
+                GeneralDrawUtil.DrawCentreText(GameState.text.GetText("squishedHelp2"), GameState.midScreenX, GameState.screenHeight - 3);
             }
 
             // Draw the buttons!
@@ -229,7 +229,7 @@ namespace Startron {
                 }
 
                 // Draw cursors.
-                GeneralDrawUtil.DrawCharacter((short)4, (short)0, '→', 0, 10 + GameState.drawColour);
+                GeneralDrawUtil.DrawCharacter(4, 0, '→', 0, 10 + GameState.drawColour);
                 // The cursor blinks by drawing in 15 minus the colour under it, which is the
                 // inverse colour in a 16-colour palette.
                 GeneralDrawUtil.DrawCharacter(GameState.flash ? (short)(15 - GameState.picture[GameState.cursorX, GameState.cursorY]) : GameState.drawColour, '►', DRAW_PAD_X + GameState.cursorX, DRAW_PAD_Y + GameState.cursorY);
@@ -265,18 +265,18 @@ namespace Startron {
 
             GeneralDrawUtil.DrawBox(GameState.actionInterfaceColour, GameState.halfMidScreenX, (int)GameState.menuTitlePosition, GameState.screenWidth - GameState.halfMidScreenX, (int)GameState.menuTitlePosition + 21);
 
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits3"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 7);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits4"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 8);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits5"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 9);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits3"), GameState.midScreenX, (int)GameState.menuTitlePosition + 7);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits4"), GameState.midScreenX, (int)GameState.menuTitlePosition + 8);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits5"), GameState.midScreenX, (int)GameState.menuTitlePosition + 9);
 
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits6"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 11);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits7"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 13);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits8"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 14);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits6"), GameState.midScreenX, (int)GameState.menuTitlePosition + 11);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits7"), GameState.midScreenX, (int)GameState.menuTitlePosition + 13);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits8"), GameState.midScreenX, (int)GameState.menuTitlePosition + 14);
 
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits9"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 16);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits10"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 17);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits9"), GameState.midScreenX, (int)GameState.menuTitlePosition + 16);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits10"), GameState.midScreenX, (int)GameState.menuTitlePosition + 17);
 
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits11"), (int)GameState.midScreenX, (int)GameState.menuTitlePosition + 19);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits11"), GameState.midScreenX, (int)GameState.menuTitlePosition + 19);
 
             ImageDrawUtil.DrawImage(Resource.title1, GameState.midScreenX - 32, (int)GameState.menuTitlePosition);
             ImageDrawUtil.DrawImage(Resource.title2, GameState.midScreenX - 16, (int)GameState.menuTitlePosition);
@@ -350,7 +350,7 @@ namespace Startron {
 
             // The arrow sits two columns left of the right-aligned label. optionsChoice must be a
             // valid index into the same platform's option list.
-            GeneralDrawUtil.DrawCharacter((short)4, '→', GameState.midScreenX - 2 - GameState.text.GetText((ProgramUtil.isWindows ? Constant.WINDOWS_OPTIONS : Constant.LINUX_OPTIONS)[GameState.optionsChoice]).Length, GameState.midScreenY + GameState.optionsChoice * 2 - 8);
+            GeneralDrawUtil.DrawCharacter(4, '→', GameState.midScreenX - 2 - GameState.text.GetText((ProgramUtil.isWindows ? Constant.WINDOWS_OPTIONS : Constant.LINUX_OPTIONS)[GameState.optionsChoice]).Length, GameState.midScreenY + GameState.optionsChoice * 2 - 8);
 
             GeneralDrawUtil.DrawText(GameState.text.GetText("optionsSelect"), GameState.halfMidScreenX + 1, GameState.midScreenY + 8);
             GeneralDrawUtil.DrawRightText(GameState.text.GetText("leave"), GameState.screenWidth - GameState.halfMidScreenX - 2, GameState.midScreenY + 8, 'l');

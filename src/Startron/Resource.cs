@@ -1,5 +1,3 @@
-using WMPLib;
-
 namespace Startron
 {
     /// <summary>

@@ -26,7 +26,7 @@ namespace Startron
 
             if (RockBlasterGameState.alive)
             {
-                GeneralDrawUtil.DrawCharacter((short)15, GeneralDrawUtil.GetArrow4(RockBlasterGameState.shipDirection), screenStartX + RockBlasterGameState.shipX, screenStartY + RockBlasterGameState.shipY);
+                GeneralDrawUtil.DrawCharacter(15, GeneralDrawUtil.GetArrow4(RockBlasterGameState.shipDirection), screenStartX + RockBlasterGameState.shipX, screenStartY + RockBlasterGameState.shipY);
 
                 foreach (Bullet b in RockBlasterGameState.bullets)
                 {
@@ -34,7 +34,7 @@ namespace Startron
                     {
                         if (b.ticks > 0)
                         {
-                            GeneralDrawUtil.DrawCharacter((short)15, '∙', screenStartX + b.x, screenStartY + b.y);
+                            GeneralDrawUtil.DrawCharacter(15, '∙', screenStartX + b.x, screenStartY + b.y);
                         }
                     }
                 }

@@ -20,8 +20,8 @@ namespace Startron {
 
             // The box spans x-7 to x+8, 5 rows tall, around the two centred credit lines.
             GeneralDrawUtil.DrawBox(9, x - 7, GameState.midScreenY - 2, x + 8, GameState.midScreenY + 2);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits1"), (int)x, GameState.midScreenY - 1);
-            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits2"), (int)x, (int)GameState.midScreenY);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits1"), x, GameState.midScreenY - 1);
+            GeneralDrawUtil.DrawCentreText(GameState.text.GetText("credits2"), x, GameState.midScreenY);
 
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using Startron.MazeBase;
-using Startron.RockBlaster;
 using Startron.Spacejack;
 
 namespace Startron {
@@ -308,7 +307,7 @@ namespace Startron {
                     GeneralDrawUtil.DrawText(GameState.text.GetText("addonsShop"), GameState.midScreenX - 39, GameState.midScreenY - 4);
                     GeneralDrawUtil.DrawRightText("¢" + GameState.chits, GameState.midScreenX + 18, GameState.midScreenY - 4);
                     GeneralDrawUtil.DrawRightText(GameState.text.GetText("buy"), GameState.midScreenX + 18, GameState.midScreenY - 2);
-                    GeneralDrawUtil.DrawCharacter((short) 4, '→', GameState.midScreenX - 23, GameState.midScreenY + GameState.menuChoice);
+                    GeneralDrawUtil.DrawCharacter(4, '→', GameState.midScreenX - 23, GameState.midScreenY + GameState.menuChoice);
                     GeneralDrawUtil.DrawText(GameState.text.GetText("grabberAddon"), GameState.midScreenX - 22, GameState.midScreenY);
                     GeneralDrawUtil.DrawRightText("¢" + Constant.ADDONS_MENU[0, 1], GameState.midScreenX + 18, GameState.midScreenY);
                     GeneralDrawUtil.DrawText(GameState.text.GetText("wormHoleAddon"), GameState.midScreenX - 22, GameState.midScreenY + 1);
@@ -438,7 +437,7 @@ namespace Startron {
                     GeneralDrawUtil.DrawText(GameState.text.GetResourceName((byte) GameState.currentMenu[drawIndex, 0]), GameState.midScreenX - 19, GameState.midScreenY - 2 + i * 2);
                     // A divider goes above every row except the top one.
                     if (i > -2) {
-                        GeneralDrawUtil.DrawLine((short) 15, GameState.midScreenX - 20, GameState.midScreenY - 3 + i * 2, GameState.midScreenX + 18, GameState.midScreenY - 3 + i * 2);
+                        GeneralDrawUtil.DrawLine(15, GameState.midScreenX - 20, GameState.midScreenY - 3 + i * 2, GameState.midScreenX + 18, GameState.midScreenY - 3 + i * 2);
                     }
                     int amount = InventoryUtil.GetAmount(GameState.inventory, (byte) GameState.currentMenu[drawIndex, 0]);
                     // Owned counts are shown in colour 4 and a count of zero in colour 15.
@@ -450,7 +449,7 @@ namespace Startron {
                     }
                     GeneralDrawUtil.DrawRightText("¢" + GameState.currentMenu[drawIndex, 2], GameState.midScreenX + 18, GameState.midScreenY - 2 + i * 2);
                 }
-                GeneralDrawUtil.DrawCharacter((short) 4, '→', GameState.midScreenX - 20, GameState.midScreenY - 2);
+                GeneralDrawUtil.DrawCharacter(4, '→', GameState.midScreenX - 20, GameState.midScreenY - 2);
                 GeneralDrawUtil.DrawBox(0, GameState.midScreenX - 39, GameState.midScreenY - 5, GameState.midScreenX - 21, GameState.midScreenY + 3);
                 // Column 0 holds the item id, which also indexes Resource.items for the preview
                 // picture.
@@ -458,12 +457,12 @@ namespace Startron {
             }
             // These three vertical rules separate the name, owned, buy and sell columns, and they
             // are drawn even when there is no menu.
-            GeneralDrawUtil.DrawLine((short) 15, GameState.midScreenX + 1, GameState.midScreenY - 7, GameState.midScreenX + 1, GameState.midScreenY + 4);
-            GeneralDrawUtil.DrawLine((short) 15, GameState.midScreenX + 8, GameState.midScreenY - 7, GameState.midScreenX + 8, GameState.midScreenY + 4);
-            GeneralDrawUtil.DrawLine((short) 15, GameState.midScreenX + 13, GameState.midScreenY - 7, GameState.midScreenX + 13, GameState.midScreenY + 4);
+            GeneralDrawUtil.DrawLine(15, GameState.midScreenX + 1, GameState.midScreenY - 7, GameState.midScreenX + 1, GameState.midScreenY + 4);
+            GeneralDrawUtil.DrawLine(15, GameState.midScreenX + 8, GameState.midScreenY - 7, GameState.midScreenX + 8, GameState.midScreenY + 4);
+            GeneralDrawUtil.DrawLine(15, GameState.midScreenX + 13, GameState.midScreenY - 7, GameState.midScreenX + 13, GameState.midScreenY + 4);
             GeneralDrawUtil.DrawColouredText(GameState.text.GetText("buyHelp"), 4, GameState.midScreenX - 19, GameState.midScreenY + 6);
             GeneralDrawUtil.DrawColouredText(GameState.text.GetText("sellHelp"), 4, GameState.midScreenX + 18 - GameState.text.GetText("sellHelp").Length, GameState.midScreenY + 6);
-            GeneralDrawUtil.DrawLine((short) 15, GameState.midScreenX - 39, GameState.midScreenY + 8, GameState.midScreenX + 18, GameState.midScreenY + 8);
+            GeneralDrawUtil.DrawLine(15, GameState.midScreenX - 39, GameState.midScreenY + 8, GameState.midScreenX + 18, GameState.midScreenY + 8);
             GeneralDrawUtil.DrawRightText(GameState.text.GetText("leave"), GameState.midScreenX + 18, GameState.midScreenY + 10, 'l');
         }
 
@@ -494,10 +493,10 @@ namespace Startron {
             // The message and warning share one place. When both are set, the warning is drawn
             // second and covers the message.
             if (GameState.message != null) {
-                GeneralDrawUtil.DrawButton(GameState.message, (short) 9, 18, GameState.screenHeight - 8);
+                GeneralDrawUtil.DrawButton(GameState.message, 9, 18, GameState.screenHeight - 8);
             }
             if (GameState.warning != null) {
-                GeneralDrawUtil.DrawButton(GameState.warning, (short) 4, 18, GameState.screenHeight - 8);
+                GeneralDrawUtil.DrawButton(GameState.warning, 4, 18, GameState.screenHeight - 8);
             }
         }
     }

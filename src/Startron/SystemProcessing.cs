@@ -360,14 +360,14 @@ namespace Startron
                     // A planet system emits one dust particle every step. It starts on a 30×15
                     // ellipse and moves roughly sideways, at 80 to 99 degrees from its start
                     // angle, with speed 1.5.
-                    EmitDustParticle((int)(Math.Sin(next * (Math.PI / 180)) * 30), (int)(Math.Cos(next * (Math.PI / 180)) * 15), (float)(Math.Sin(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 1.5), (float)(Math.Cos(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 1.5), 500, (short)((random.Next(2) == 0) ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
+                    EmitDustParticle((int)(Math.Sin(next * (Math.PI / 180)) * 30), (int)(Math.Cos(next * (Math.PI / 180)) * 15), (float)(Math.Sin(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 1.5), (float)(Math.Cos(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 1.5), 500, (random.Next(2) == 0 ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
                 }
                 else if(system.type == SystemConstants.systemWormHole)
                 {
                     if(random.Next(20) == 0)
                     {
                         int next = random.Next(360);
-                        EmitDustParticle((int)(Math.Sin(next * (Math.PI / 180)) * 30), (int)(Math.Cos(next * (Math.PI / 180)) * 15), (float)(Math.Sin(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 0.2f), (float)(Math.Cos(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 0.2f), 500, (short)((random.Next(2) == 0) ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
+                        EmitDustParticle((int)(Math.Sin(next * (Math.PI / 180)) * 30), (int)(Math.Cos(next * (Math.PI / 180)) * 15), (float)(Math.Sin(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 0.2f), (float)(Math.Cos(((next + 80) + random.Next(20)) * (Math.PI / 180)) * 0.2f), 500, (random.Next(2) == 0 ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
                     }
                 }
                 else
@@ -378,7 +378,7 @@ namespace Startron
                         Entity entity = system.entities[next];
                         if(entity != null && entity.type != SystemConstants.entityPirate)
                         {
-                            EmitDustParticle(entity.x, entity.y, (float)(Math.Sin(((entity.angle - 130) + random.Next(20)) * (Math.PI / 180)) * 0.2f), (float)(-Math.Cos(((entity.angle - 130) + random.Next(20)) * (Math.PI / 180)) * 0.2f), 500, (short)((random.Next(2) == 0) ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
+                            EmitDustParticle(entity.x, entity.y, (float)(Math.Sin(((entity.angle - 130) + random.Next(20)) * (Math.PI / 180)) * 0.2f), (float)(-Math.Cos(((entity.angle - 130) + random.Next(20)) * (Math.PI / 180)) * 0.2f), 500, (random.Next(2) == 0 ? Resource.greyPlanetside1 : Resource.greyPlanetside2));
                         }
                     }
                     if(random.Next(50) == 0)

@@ -9,10 +9,10 @@ namespace Startron.MazeBase
             switch (MazeBaseGameState.state)
             {
                 case (byte)MazeBaseGameStateEnum.MENU:
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("newGame"), (int)GameState.midScreenX, (int)GameState.midScreenY, 'n');
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb0"), (int)GameState.midScreenX, GameState.midScreenY + 2);
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb1"), (int)GameState.midScreenX, GameState.midScreenY + 3);
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb2"), (int)GameState.midScreenX, GameState.midScreenY + 4);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("newGame"), GameState.midScreenX, GameState.midScreenY, 'n');
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb0"), GameState.midScreenX, GameState.midScreenY + 2);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb1"), GameState.midScreenX, GameState.midScreenY + 3);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseBlurb2"), GameState.midScreenX, GameState.midScreenY + 4);
                     break;
 
                 case (byte)MazeBaseGameStateEnum.GAME:
@@ -24,17 +24,17 @@ namespace Startron.MazeBase
                     // On 1 April a different set of win texts is shown.
                     if (DateTime.Today.Month == 4 && DateTime.Today.Day == 1)
                     {
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb0"), (int)GameState.midScreenX, GameState.midScreenY - 6);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb1"), (int)GameState.midScreenX, GameState.midScreenY - 4);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb2"), (int)GameState.midScreenX, GameState.midScreenY - 3);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb3"), (int)GameState.midScreenX, GameState.midScreenY - 1);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb4"), (int)GameState.midScreenX, (int)GameState.midScreenY);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb5"), (int)GameState.midScreenX, GameState.midScreenY + 2);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb6"), (int)GameState.midScreenX, GameState.midScreenY + 3);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb0"), GameState.midScreenX, GameState.midScreenY - 6);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb1"), GameState.midScreenX, GameState.midScreenY - 4);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb2"), GameState.midScreenX, GameState.midScreenY - 3);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb3"), GameState.midScreenX, GameState.midScreenY - 1);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb4"), GameState.midScreenX, GameState.midScreenY);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb5"), GameState.midScreenX, GameState.midScreenY + 2);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinLolBlurb6"), GameState.midScreenX, GameState.midScreenY + 3);
                     }
                     else
                     {
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinBlurb"), (int)GameState.midScreenX, (int)GameState.midScreenY);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinBlurb"), GameState.midScreenX, GameState.midScreenY);
                     }
                     // The maximum score is the sum of POINTS_PER_LEVEL across all levels. Matching
                     // it exactly shows the extra cookie lines.
@@ -45,21 +45,21 @@ namespace Startron.MazeBase
                         maxPoints += levelPoint;
                     }
 
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseAliensSaved") + MazeBaseGameState.points.ToString() + "/" + maxPoints, (int)GameState.midScreenX, GameState.midScreenY + 8);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseAliensSaved") + MazeBaseGameState.points.ToString() + "/" + maxPoints, GameState.midScreenX, GameState.midScreenY + 8);
 
                     if (maxPoints == MazeBaseGameState.points)
                     {
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinCookie0"), (int)GameState.midScreenX, GameState.midScreenY + 10);
-                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinCookie1"), (int)GameState.midScreenX, GameState.midScreenY + 11);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinCookie0"), GameState.midScreenX, GameState.midScreenY + 10);
+                        GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseWinCookie1"), GameState.midScreenX, GameState.midScreenY + 11);
                     }
 
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("back"), (int)GameState.midScreenX, GameState.midScreenY + 14, 'b');
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("back"), GameState.midScreenX, GameState.midScreenY + 14, 'b');
                     break;
 
                 case (byte)MazeBaseGameStateEnum.LOSE:
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseLoseBlurb0"), (int)GameState.midScreenX, (int)GameState.midScreenY);
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseLoseBlurb1"), (int)GameState.midScreenX, GameState.midScreenY + 2);
-                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("back"), (int)GameState.midScreenX, GameState.midScreenY + 14, 'b');
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseLoseBlurb0"), GameState.midScreenX, GameState.midScreenY);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("mazeBaseLoseBlurb1"), GameState.midScreenX, GameState.midScreenY + 2);
+                    GeneralDrawUtil.DrawCentreText(GameState.text.GetText("back"), GameState.midScreenX, GameState.midScreenY + 14, 'b');
                     break;
             }
 

@@ -1,4 +1,3 @@
-using System;
 using Graphics2D = Startron.GeneralDrawUtil;
 
 namespace Startron.Sprock

@@ -1,5 +1,3 @@
-using Startron.RockBlaster;
-
 namespace Startron.Spacejack
 {
 	/// <summary>

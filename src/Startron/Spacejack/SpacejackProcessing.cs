@@ -122,7 +122,7 @@ class SpacejackProcessing {
   /// </summary>
   static void BetOpponent(byte seat) {
     int total=GetTotal(Hand(seat));
-    int expected=Math.Min(SpacejackGameState.playerBottomLastCard * SpacejackConstant.AVERAGE_VALUE,(int)SpacejackConstant.GOAL_VALUE);
+    int expected=Math.Min(SpacejackGameState.playerBottomLastCard * SpacejackConstant.AVERAGE_VALUE,SpacejackConstant.GOAL_VALUE);
     bool bets=total <= SpacejackConstant.GOAL_VALUE && total + BetComfortZone(seat) >= expected;
     int bet=Math.Max(SpacejackGameState.lastHighestBet,BET_STEP);
     switch (seat) {

@@ -65,7 +65,7 @@ namespace Startron.Spacejack
 																// Drawn after the seat labels so the pot button sits
 																// on top at the table centre; hidden while the pot
 																// is empty.
-																if( SpacejackGameState.pot > 0 )  { GeneralDrawUtil.DrawButton("¢" + SpacejackGameState.pot.ToString(), (short)6, midScreenX - 2, boxY); }
+																if( SpacejackGameState.pot > 0 )  { GeneralDrawUtil.DrawButton("¢" + SpacejackGameState.pot.ToString(), 6, midScreenX - 2, boxY); }
 																if( SpacejackGameState.playerBottomFold )   { GeneralDrawUtil.DrawCentreText(GameState.text.GetText("fold"), midScreenX, boxY + 3 + 3); }
 																
 																// Controls appear only on the bottom player's turn;
@@ -87,7 +87,7 @@ namespace Startron.Spacejack
 																if( ( SpacejackGameState.playerLeftBet > 0 )||( SpacejackGameState.playerLeftFold ) )   				{ GeneralDrawUtil.DrawRightText( ( SpacejackGameState.playerLeftFold ) ? GameState.text.GetText("fold") : ( GameState.text.GetText("betChits") + SpacejackGameState.playerLeftBet.ToString() ), midScreenX - 5 - 3, boxY); }				
 																if( ( SpacejackGameState.playerTopBet > 0 )||( SpacejackGameState.playerTopFold ) ) 					{ GeneralDrawUtil.DrawCentreText( ( SpacejackGameState.playerTopFold ) ? GameState.text.GetText("fold") : ( GameState.text.GetText("betChits") + SpacejackGameState.playerTopBet.ToString() ),  midScreenX, boxY - 3 - 4); }
 																if( ( SpacejackGameState.playerRightBet > 0 )||( SpacejackGameState.playerRightFold ) ) 				{ GeneralDrawUtil.DrawText( ( SpacejackGameState.playerRightFold ) ? GameState.text.GetText("fold") : ( GameState.text.GetText("betChits") + SpacejackGameState.playerRightBet.ToString() ), midScreenX + 5 + 2, boxY); }				
-																if( SpacejackGameState.pot > 0 )  																		{ GeneralDrawUtil.DrawButton("¢" + SpacejackGameState.pot.ToString(), (short)6, midScreenX - 2, boxY); }
+																if( SpacejackGameState.pot > 0 )  																		{ GeneralDrawUtil.DrawButton("¢" + SpacejackGameState.pot.ToString(), 6, midScreenX - 2, boxY); }
 																
 																GeneralDrawUtil.DrawCentreText(GameState.text.GetText("playAgain"), midScreenX, boxY - 3 - 2, 'p');
 																
