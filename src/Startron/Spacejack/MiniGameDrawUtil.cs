@@ -1,5 +1,3 @@
-using Graphics2D = Startron.GeneralDrawUtil;
-
 namespace Startron.Sprock
 {
     class MiniGameDrawUtil
@@ -32,7 +30,7 @@ namespace Startron.Sprock
             // and 5 / 2 = 2.
             x -= width / 2;
             y -= height / 2;
-            Graphics2D.DrawBox(15, x, y, x + width, y + height);
+            GeneralDrawUtil.DrawBox(15, x, y, x + width, y + height);
 
             // Deck colour
             short colour;
@@ -83,37 +81,37 @@ namespace Startron.Sprock
                     // Sideways, the suit shares the top row with the value, so it moves one column
                     // right (x + 3 instead of x + 2) to clear the extra '0'. Upright, it sits on
                     // the row below the value and needs no shift.
-                    Graphics2D.DrawCharacter(colour, suit, x + 3, y + 1);
-                    Graphics2D.DrawCharacter(colour, suit, x + width - 4, y + height - 2);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + 3, y + 1);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + width - 4, y + height - 2);
                 }
                 else
                 {
-                    Graphics2D.DrawCharacter(colour, suit, x + 1, y + 2);
-                    Graphics2D.DrawCharacter(colour, suit, x + width - 2, y + height - 3);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + 1, y + 2);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + width - 2, y + height - 3);
                 }
-                Graphics2D.DrawCharacter(colour, valueChar, x + 1, y + 1);
-                Graphics2D.DrawCharacter(colour, valueChar, x + width - 3, y + height - 2);
+                GeneralDrawUtil.DrawCharacter(colour, valueChar, x + 1, y + 1);
+                GeneralDrawUtil.DrawCharacter(colour, valueChar, x + width - 3, y + height - 2);
                 // ToString gives "10" for this value, so valueChar holds only '1' and the '0' is
                 // drawn as a separate character. In the bottom-right corner, '1' sits at width - 3
                 // and '0' at width - 2, so the pair ends in the same column as a one-character
                 // value.
-                Graphics2D.DrawCharacter(colour, '0', x + 2, y + 1);
-                Graphics2D.DrawCharacter(colour, '0', x + width - 2, y + height - 2);
+                GeneralDrawUtil.DrawCharacter(colour, '0', x + 2, y + 1);
+                GeneralDrawUtil.DrawCharacter(colour, '0', x + width - 2, y + height - 2);
             }
             else
             {
                 if (sideways)
                 {
-                    Graphics2D.DrawCharacter(colour, suit, x + 2, y + 1);
-                    Graphics2D.DrawCharacter(colour, suit, x + width - 3, y + height - 2);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + 2, y + 1);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + width - 3, y + height - 2);
                 }
                 else
                 {
-                    Graphics2D.DrawCharacter(colour, suit, x + 1, y + 2);
-                    Graphics2D.DrawCharacter(colour, suit, x + width - 2, y + height - 3);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + 1, y + 2);
+                    GeneralDrawUtil.DrawCharacter(colour, suit, x + width - 2, y + height - 3);
                 }
-                Graphics2D.DrawCharacter(colour, valueChar, x + 1, y + 1);
-                Graphics2D.DrawCharacter(colour, valueChar, x + width - 2, y + height - 2);
+                GeneralDrawUtil.DrawCharacter(colour, valueChar, x + 1, y + 1);
+                GeneralDrawUtil.DrawCharacter(colour, valueChar, x + width - 2, y + height - 2);
             }
 
 
@@ -141,70 +139,70 @@ namespace Startron.Sprock
                 case 1:
                     break;
                 case 2:
-                    Graphics2D.DrawColouredText("▄", colour, x, y - 1);
-                    Graphics2D.DrawColouredText("▄", colour, x, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y);
                     return;
                 case 3:
-                    Graphics2D.DrawColouredText("▄", colour, x, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 1, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 1, y);
                     return;
                 case 4:
-                    Graphics2D.DrawColouredText("▄", colour, x, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 1, y);
-                    Graphics2D.DrawColouredText("▄", colour, x, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 1, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y + 1);
                     return;
                 case 5:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄   ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄", colour, x - 1, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄   ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x - 1, y + 1);
                     return;
                 case 6:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄   ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄   ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 7:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 8:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 9:
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 10:
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
-                    Graphics2D.DrawColouredText("▄", colour, x, y + 2);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y + 2);
                     return;
                 case 11:
-                    Graphics2D.DrawColouredText("Ω Ω Ω", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| • •|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\  ─ /", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██▀█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("██ ☺ █", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("Ω Ω Ω", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| • •|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\  ─ /", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██▀█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("██ ☺ █", colour, x - 3, y + 2);
                     return;
                 case 12:
-                    Graphics2D.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| Ö Ö|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\  = /", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██│█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("███│██", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| Ö Ö|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\  = /", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██│█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("███│██", colour, x - 3, y + 2);
                     return;
                 case 13:
-                    Graphics2D.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| ô ô|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\≈≈µ≈/", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██╤█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("███|██", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| ô ô|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\≈≈µ≈/", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██╤█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("███|██", colour, x - 3, y + 2);
                     return;
             }
             // Ace only
@@ -215,32 +213,32 @@ namespace Startron.Sprock
 				switch (suit)
 				{
 					case '♥':
-						Graphics2D.DrawColouredText("▄  ▄", colour, x - 2, y - 2);
-						Graphics2D.DrawColouredText("██████", colour, x - 3, y - 1);
-						Graphics2D.DrawColouredText("██████", colour, x - 3, y);
-						Graphics2D.DrawColouredText("████", colour, x - 2, y + 1);
-						Graphics2D.DrawColouredText("▀▀ ", colour, x - 1, y + 2);
+						GeneralDrawUtil.DrawColouredText("▄  ▄", colour, x - 2, y - 2);
+						GeneralDrawUtil.DrawColouredText("██████", colour, x - 3, y - 1);
+						GeneralDrawUtil.DrawColouredText("██████", colour, x - 3, y);
+						GeneralDrawUtil.DrawColouredText("████", colour, x - 2, y + 1);
+						GeneralDrawUtil.DrawColouredText("▀▀ ", colour, x - 1, y + 2);
 						break;
 					case '♦':
-						Graphics2D.DrawColouredText("▄▄", colour, x - 1, y - 2);
-						Graphics2D.DrawColouredText("████", colour, x - 2, y - 1);
-						Graphics2D.DrawColouredText("██████", colour, x - 3, y);
-						Graphics2D.DrawColouredText("████", colour, x - 2, y + 1);
-						Graphics2D.DrawColouredText("▀▀", colour, x - 1, y + 2);
+						GeneralDrawUtil.DrawColouredText("▄▄", colour, x - 1, y - 2);
+						GeneralDrawUtil.DrawColouredText("████", colour, x - 2, y - 1);
+						GeneralDrawUtil.DrawColouredText("██████", colour, x - 3, y);
+						GeneralDrawUtil.DrawColouredText("████", colour, x - 2, y + 1);
+						GeneralDrawUtil.DrawColouredText("▀▀", colour, x - 1, y + 2);
 						break;
 					case '♣':
-						Graphics2D.DrawColouredText("▄▄▄▄", colour, x - 2, y - 2);
-						Graphics2D.DrawColouredText("▀██▀", colour, x - 2, y - 1);
-						Graphics2D.DrawColouredText("▄▄████▄▄", colour, x - 4, y);
-						Graphics2D.DrawColouredText("▀▀ ██ ▀▀", colour, x - 4, y + 1);
-						Graphics2D.DrawColouredText("▀  ▀", colour, x - 2, y + 2);
+						GeneralDrawUtil.DrawColouredText("▄▄▄▄", colour, x - 2, y - 2);
+						GeneralDrawUtil.DrawColouredText("▀██▀", colour, x - 2, y - 1);
+						GeneralDrawUtil.DrawColouredText("▄▄████▄▄", colour, x - 4, y);
+						GeneralDrawUtil.DrawColouredText("▀▀ ██ ▀▀", colour, x - 4, y + 1);
+						GeneralDrawUtil.DrawColouredText("▀  ▀", colour, x - 2, y + 2);
 						break;
 					case '♠':
-						Graphics2D.DrawColouredText("▄▄", colour, x - 1, y - 2);
-						Graphics2D.DrawColouredText("████", colour, x - 2, y - 1);
-						Graphics2D.DrawColouredText("██████", colour, x - 3, y);
-						Graphics2D.DrawColouredText("██████", colour, x - 3, y + 1);
-						Graphics2D.DrawColouredText("▄▀▀▄", colour, x - 2, y + 2);
+						GeneralDrawUtil.DrawColouredText("▄▄", colour, x - 1, y - 2);
+						GeneralDrawUtil.DrawColouredText("████", colour, x - 2, y - 1);
+						GeneralDrawUtil.DrawColouredText("██████", colour, x - 3, y);
+						GeneralDrawUtil.DrawColouredText("██████", colour, x - 3, y + 1);
+						GeneralDrawUtil.DrawColouredText("▄▀▀▄", colour, x - 2, y + 2);
 						break;
 				}
 			}
@@ -260,65 +258,65 @@ namespace Startron.Sprock
                 case 1:
                     break;
                 case 2:
-                    Graphics2D.DrawColouredText("▀ ▀", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▀ ▀", colour, x - 2, y);
                     return;
                 case 3:
-                    Graphics2D.DrawColouredText("▄", colour, x + 1, y - 1);
-                    Graphics2D.DrawColouredText("▀ ▄", colour, x - 1, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x + 1, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▀ ▄", colour, x - 1, y);
                     return;
                 case 4:
-                    Graphics2D.DrawColouredText("▄", colour, x, y - 1);
-                    Graphics2D.DrawColouredText("▀ ▄ ▀", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▀ ▄ ▀", colour, x - 2, y);
                     return;
                 case 5:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄   ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄", colour, x - 1, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄   ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄", colour, x - 1, y + 1);
                     return;
                 case 6:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄   ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄   ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 7:
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 8:
-                    Graphics2D.DrawColouredText("▀ ▀ ▀ ▀", colour, x - 4, y);
-                    Graphics2D.DrawColouredText("▀ ▀ ▀ ▀", colour, x - 4, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▀ ▀ ▀ ▀", colour, x - 4, y);
+                    GeneralDrawUtil.DrawColouredText("▀ ▀ ▀ ▀", colour, x - 4, y + 1);
                     return;
                 case 9:
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 10:
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄ ▄", colour, x - 4, y);
-                    Graphics2D.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y - 1);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄ ▄", colour, x - 4, y);
+                    GeneralDrawUtil.DrawColouredText("▄ ▄ ▄", colour, x - 2, y + 1);
                     return;
                 case 11:
-                    Graphics2D.DrawColouredText("Ω Ω Ω", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| • •|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\  ─ /", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██▀█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("██ ☺ █", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("Ω Ω Ω", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| • •|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\  ─ /", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██▀█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("██ ☺ █", colour, x - 3, y + 2);
                     return;
                 case 12:
-                    Graphics2D.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| Ö Ö|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\  = /", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██│█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("███│██", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| Ö Ö|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\  = /", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██│█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("███│██", colour, x - 3, y + 2);
                     return;
                 case 13:
-                    Graphics2D.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
-                    Graphics2D.DrawColouredText("| ô ô|", colour, x - 3, y - 1);
-                    Graphics2D.DrawColouredText("\\≈≈µ≈/", colour, x - 3, y);
-                    Graphics2D.DrawColouredText("▄██╤█▄", colour, x - 3, y + 1);
-                    Graphics2D.DrawColouredText("███|██", colour, x - 3, y + 2);
+                    GeneralDrawUtil.DrawColouredText("▲ ▲ ▲", colour, x - 2, y - 2);
+                    GeneralDrawUtil.DrawColouredText("| ô ô|", colour, x - 3, y - 1);
+                    GeneralDrawUtil.DrawColouredText("\\≈≈µ≈/", colour, x - 3, y);
+                    GeneralDrawUtil.DrawColouredText("▄██╤█▄", colour, x - 3, y + 1);
+                    GeneralDrawUtil.DrawColouredText("███|██", colour, x - 3, y + 2);
                     return;
             }
             // Ace only
@@ -327,26 +325,26 @@ namespace Startron.Sprock
 				switch (suit)
 				{
 					case '♠':
-						Graphics2D.DrawColouredText(" ▄▄████ ▄", colour, x - 4, y - 1);
-						Graphics2D.DrawColouredText("████████", colour, x - 4, y);
-						Graphics2D.DrawColouredText(" ▀▀████ ▀", colour, x - 4, y + 1);
+						GeneralDrawUtil.DrawColouredText(" ▄▄████ ▄", colour, x - 4, y - 1);
+						GeneralDrawUtil.DrawColouredText("████████", colour, x - 4, y);
+						GeneralDrawUtil.DrawColouredText(" ▀▀████ ▀", colour, x - 4, y + 1);
 						break;
 					case '♦':
-						Graphics2D.DrawColouredText("▄▄███▄▄", colour, x - 4, y - 1);
-						Graphics2D.DrawColouredText("█████████", colour, x - 5, y);
-						Graphics2D.DrawColouredText("▀▀███▀▀", colour, x - 4, y + 1);
+						GeneralDrawUtil.DrawColouredText("▄▄███▄▄", colour, x - 4, y - 1);
+						GeneralDrawUtil.DrawColouredText("█████████", colour, x - 5, y);
+						GeneralDrawUtil.DrawColouredText("▀▀███▀▀", colour, x - 4, y + 1);
 						break;
 					case '♣':
-						Graphics2D.DrawColouredText("▄▄", colour, x, y - 2);
-						Graphics2D.DrawColouredText("▄▄ ▄█▀ ▄", colour, x - 4, y - 1);
-						Graphics2D.DrawColouredText("███████", colour, x - 4, y);
-						Graphics2D.DrawColouredText("▀▀ ▀█▄ ▀", colour, x - 4, y + 1);
-						Graphics2D.DrawColouredText("▀▀", colour, x, y + 2);
+						GeneralDrawUtil.DrawColouredText("▄▄", colour, x, y - 2);
+						GeneralDrawUtil.DrawColouredText("▄▄ ▄█▀ ▄", colour, x - 4, y - 1);
+						GeneralDrawUtil.DrawColouredText("███████", colour, x - 4, y);
+						GeneralDrawUtil.DrawColouredText("▀▀ ▀█▄ ▀", colour, x - 4, y + 1);
+						GeneralDrawUtil.DrawColouredText("▀▀", colour, x, y + 2);
 						break;
 					case '♥':
-						Graphics2D.DrawColouredText("▄████▄▄", colour, x - 4, y - 1);
-						Graphics2D.DrawColouredText("███████", colour, x - 3, y);
-						Graphics2D.DrawColouredText("▀████▀▀", colour, x - 4, y + 1);
+						GeneralDrawUtil.DrawColouredText("▄████▄▄", colour, x - 4, y - 1);
+						GeneralDrawUtil.DrawColouredText("███████", colour, x - 3, y);
+						GeneralDrawUtil.DrawColouredText("▀████▀▀", colour, x - 4, y + 1);
 						break;
 				}
 			}
@@ -375,7 +373,7 @@ namespace Startron.Sprock
             // 10).
             x -= width / 2;
             y -= height / 2;
-            Graphics2D.DrawBox(15, x, y, x + width, y + height);
+            GeneralDrawUtil.DrawBox(15, x, y, x + width, y + height);
 
             // The loops start one cell inside the box's left and top edge and stop short of the
             // right and bottom edge, which keeps the pattern inside the rounded border.
@@ -391,14 +389,14 @@ namespace Startron.Sprock
                     {
                         if ((j & 1) == 0)
                         {
-                            Graphics2D.DrawCharacter(colour, '▓', j, k);
+                            GeneralDrawUtil.DrawCharacter(colour, '▓', j, k);
                         }
                     }
                     else
                     {
                         if ((j & 1) == 1)
                         {
-                            Graphics2D.DrawCharacter(colour, '▓', j, k);
+                            GeneralDrawUtil.DrawCharacter(colour, '▓', j, k);
                         }
                     }
                 }
