@@ -46,7 +46,7 @@ namespace Startron
         public static void Process(Input input, Beeper beeper)
         {
             //  ----------------------------------------------
-            //  Step 1: Work out what's under the player.
+            //  Work out what's under the player.
             //  ----------------------------------------------
 
             System inSystem = GameUtil.GetCurrentSystem();

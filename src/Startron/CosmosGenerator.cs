@@ -457,7 +457,7 @@ static class CosmosGenerator {
   // second station only from the vessel share). A type the system does not allow is drawn again.
   static byte GetEntityForSystem(System system) {
     int r=random.Next(100);
-    // 50–59 drew a kind of body that this version does not have.
+    // 50–59 stand for a kind of body the game does not have, so they draw again.
     if (r >= 50 && r < 60) {
       return GetEntityForSystem(system);
     }

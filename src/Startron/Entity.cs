@@ -68,7 +68,7 @@ class Entity {
   }
 
   /// <summary>
-  /// The last four values are given by BodyProcessing but read by nothing in this version.
+  /// The last four values are given by BodyProcessing, but nothing reads them.
   /// </summary>
   public Entity(string name,byte type,byte subType,int distance,int angle,bool varA,int varB,int varC,byte varD) : this(name,type,subType,distance,angle) {
   }

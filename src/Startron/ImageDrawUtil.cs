@@ -5,7 +5,7 @@ namespace Startron;
 /// </summary>
 class ImageDrawUtil : GeneralDrawUtil {
   /// <summary>
-  /// The flag's meaning is unknown; its one caller passes false, and the scene is drawn as usual.
+  /// The flag is not read; its one caller passes false, and the scene is drawn as usual.
   /// </summary>
   public static void DrawScene(string[] scene,bool flag) {
     DrawScene(scene);

@@ -170,9 +170,8 @@ namespace Startron
             // Textures are indexed by the id the map data uses, not by load order, so slots are
             // filled out of sequence; indices 23 to 31 stay null.
             textures = new Texture[32];
-            // Judging by the following slots, the boolean pair and the 0/1/2 argument vary by
-            // tile, but their meaning lives in Texture; keep each slot's values with its image
-            // when editing.
+            // After each image come its width, height, bufferType, hasCeiling and drawFloor (see
+            // Texture).
             textures[0] = new Texture(ReadUtil.LoadImage("textures/station/wall"), 32, 32, 0, false, true);
             textures[0].lightFloor = 9;
             textures[0].darkFloor = 1;
@@ -192,7 +191,7 @@ namespace Startron
             textures[10] = new Texture(ReadUtil.LoadImage("textures/station/shopFront"), 32, 32, 1, false, true);
             textures[10].lightFloor = 9;
             textures[10].darkFloor = 1;
-            // Slots 1 to 4 reuse the station wall image but turn the first flag on and set their
+            // Slots 1 to 4 reuse the station wall image but turn hasCeiling on and set their
             // own floor and ceiling colours, so the same wall reads as different areas.
             textures[1] = new Texture(ReadUtil.LoadImage("textures/station/wall"), 32, 32, 0, true, true);
             textures[1].lightFloor = 1;
