@@ -183,13 +183,13 @@ namespace Game
 
 			// Generates planets for Lintor, Beeboop and Grog
 
-			bool firstFound;
-			bool secondFound;
+			bool lintorFound;
+			bool beeboopFound;
 			bool grogAlphaFound;
 			bool grogBetaFound;
 
 			// Lintor
-			firstFound = false;
+			lintorFound = false;
 
 			// The search walks down from the highest index and stops at index 1, so the home
 			// system at 0 is never picked. It keeps going only while lintorianSystemIndex is still
@@ -249,7 +249,7 @@ namespace Game
 
 								// Only the first civilised rocky planet becomes Lintor Prime. Any
 								// others fall through to the numbered names.
-								if (!firstFound && entity.hasCivilisation)
+								if (!lintorFound && entity.hasCivilisation)
 								{
 									Cosmos.systems[GameState.lintorianSystemIndex].name = "Lintor";
 									entity.name = "Lintor Prime";
@@ -273,7 +273,7 @@ namespace Game
 									// row is z - 1.
 									CosmosUtil.AddSign(ProgramState.language.GetText("lintorPortSign"), GameState.lintorianSystemIndex, entityIndex, x - 1, z - 2);
 
-									firstFound = true;
+									lintorFound = true;
 								}
 								else
 								{
@@ -303,7 +303,7 @@ namespace Game
 			}
 
 			// Beeboop
-			secondFound = false;
+			beeboopFound = false;
 
 			// The Beeboop search starts at the middle index and walks down toward 1. Lintor, by
 			// contrast, searches from the top.
@@ -353,7 +353,7 @@ namespace Game
 
 								// As with Lintor, only the first civilised rocky planet in the
 								// chosen system gets the homeworld name, cities and port.
-								if (!secondFound && entity.hasCivilisation)
+								if (!beeboopFound && entity.hasCivilisation)
 								{
 									Cosmos.systems[GameState.beeboopSystemIndex].name = "10011001";
 									entity.name = "Beep bop";
@@ -369,7 +369,7 @@ namespace Game
 									AddPort(entity, x, z);
 									CosmosUtil.AddSign(ProgramState.language.GetText("beebopPortSign"), GameState.beeboopSystemIndex, entityIndex, x - 1, z - 2);
 
-									secondFound = true;
+									beeboopFound = true;
 								}
 								else
 								{
@@ -622,8 +622,8 @@ namespace Game
 			if (!placedBlade) AddMessage(ProgramState.language.GetText("generateNoBlade") + " :(");
 			if (!placedRobuddy) AddMessage(ProgramState.language.GetText("generateNoRobuddy") + " :(");
 			if (!placedFootprint) AddMessage(ProgramState.language.GetText("generateNoFootprint") + " :(");
-			if (!firstFound) AddMessage(ProgramState.language.GetText("generateNoLintorian") + " :(");
-			if (!secondFound) AddMessage(ProgramState.language.GetText("generateNoBeeboop") + " :(");
+			if (!lintorFound) AddMessage(ProgramState.language.GetText("generateNoLintorian") + " :(");
+			if (!beeboopFound) AddMessage(ProgramState.language.GetText("generateNoBeeboop") + " :(");
 			// Only Grog α is reported. When it exists, Grog ß may still be missing, because the
 			// system needed only two type 3 planets and both claims happen in one pass.
 			if (!grogAlphaFound) AddMessage(ProgramState.language.GetText("generateNoGrog") + " :(");
@@ -930,26 +930,26 @@ namespace Game
 				// With r in 0..99: under 5 gives type 3 (counted as a wormhole), under 15 gives
 				// type 1, under 30 gives type 7, under 40 gives 4..6, under 60 gives 17..51, and
 				// the remaining 40 give 8..15.
-				int random = AutoGenerator.random.Next(100);
+				int roll = AutoGenerator.random.Next(100);
 
-				if (random < 5)
+				if (roll < 5)
 				{
 					type = 3;
 					wormholeCount++;
 				}
-				else if (random < 15)
+				else if (roll < 15)
 				{
 					type = 1;
 				}
-				else if (random < 30)
+				else if (roll < 30)
 				{
 					type = 7;
 				}
-				else if (random < 40)
+				else if (roll < 40)
 				{
 					type = (byte) AutoGenerator.random.Next(4, 7);
 				}
-				else if (random < 60)
+				else if (roll < 60)
 				{
 					type = (byte) AutoGenerator.random.Next(17, 52);
 				}
@@ -1573,38 +1573,38 @@ namespace Game
 			// With r in 0..99: under 20 gives type 1, under 30 type 5, under 50 type 2, under 60
 			// type 12, under 75 type 3, under 89 type 4, 89 gives type 14, 90–91 give type 6, and
 			// the last eight give 6 if a station already exists and 7 if not.
-			int random = AutoGenerator.random.Next(100);
+			int roll = AutoGenerator.random.Next(100);
 			byte type;
 
-			if (random < 20)
+			if (roll < 20)
 			{
 				type = 1;
 			}
-			else if (random < 30)
+			else if (roll < 30)
 			{
 				type = 5;
 			}
-			else if (random < 50)
+			else if (roll < 50)
 			{
 				type = 2;
 			}
-			else if (random < 60)
+			else if (roll < 60)
 			{
 				type = 12;
 			}
-			else if (random < 75)
+			else if (roll < 75)
 			{
 				type = 3;
 			}
-			else if (random < 89)
+			else if (roll < 89)
 			{
 				type = 4;
 			}
-			else if (random < 90)
+			else if (roll < 90)
 			{
 				type = 14;
 			}
-			else if (random < 92)
+			else if (roll < 92)
 			{
 				type = 6;
 			}
@@ -1988,7 +1988,7 @@ namespace Game
 						int iterations = 5;
 						byte dropDirection = (byte) random.Next(4);
 
-						for (int maximum = 0; maximum < mineralRadius; maximum++)
+						for (int step = 0; step < mineralRadius; step++)
 						{
 							switch (dropDirection)
 							{
@@ -2185,7 +2185,7 @@ namespace Game
 						int iterations = 5;
 						byte dropDirection = (byte) random.Next(4);
 
-						for (int maximum = 0; maximum < mineralRadius; maximum++)
+						for (int step = 0; step < mineralRadius; step++)
 						{
 							switch (dropDirection)
 							{
@@ -2341,7 +2341,7 @@ namespace Game
 						int iterations = 5;
 						byte dropDirection = (byte) random.Next(4);
 
-						for (int maximum = 0; maximum < mineralRadius; maximum++)
+						for (int step = 0; step < mineralRadius; step++)
 						{
 							switch (dropDirection)
 							{
@@ -2742,7 +2742,7 @@ namespace Game
 					int iterations = mineral == 1 ? 16 : 1;
 					byte dropDirection = (byte) random.Next(4);
 
-					for (int maximum = 0; maximum < mineralRadius; maximum++)
+					for (int step = 0; step < mineralRadius; step++)
 					{
 						switch (dropDirection)
 						{
@@ -2839,8 +2839,8 @@ namespace Game
 		/// <param name="first">Whether or not the place is the first</param>
 		/// <param name="mineralTypeCount">The number of mineral types in the map</param>
 		/// <param name="clearTile">What the clear tile for the land is</param>
-		/// <param name="icePlanet">Whether the whole surface is covered by the edge tile</param>
-		public static void GenerateBarrenPlanetMap(Entity entity, bool hasCivilisation, bool first, int mineralTypeCount, byte clearTile, bool icePlanet)
+		/// <param name="desertPlanet">Whether the whole surface is covered by the edge tile</param>
+		public static void GenerateBarrenPlanetMap(Entity entity, bool hasCivilisation, bool first, int mineralTypeCount, byte clearTile, bool desertPlanet)
 		{
 			int x = 64;
 			int z = 32;
@@ -2848,9 +2848,8 @@ namespace Game
 			// Use this to prevent the "ground" from being *too* close to the edge
 			int dy = entity.distance / 20;
 
-			// The flag is called icePlanet here, but GenerateEntities passes its desertPlanet
-			// value into it. When it is set, the whole surface uses tile 102.
-			bool hasBorders = icePlanet;
+			// When the flag is set, the whole surface uses tile 102.
+			bool hasBorders = desertPlanet;
 
 			if (hasBorders)
 			{
@@ -2870,7 +2869,7 @@ namespace Game
 				{
 					int cx = (int) (Math.Sin(direction * (Math.PI / 180)) * distance);
 					int cz = (int) (-Math.Cos(direction * (Math.PI / 180)) * distance * 0.5);
-					byte tile = (byte) (icePlanet ? 102 : 99);
+					byte tile = (byte) (desertPlanet ? 102 : 99);
 
 					if (!hasBorders)
 					{
@@ -2895,7 +2894,7 @@ namespace Game
 					entity.SetAirRaw(x + cx, z + cz, clearTile);
 					entity.SetAirRaw(x + entity.GetEditableWidth() - cx, z + cz, clearTile);
 
-					if (!icePlanet)
+					if (!desertPlanet)
 					{
 						if (tile == 102)
 						{
@@ -2917,7 +2916,7 @@ namespace Game
 			}
 
 			// Places a ton of geysers (Aphotic Frontier reference + Godzilla King of the Monsters. Don't act like you didn't know what the title was referencing *wink*)
-			if (icePlanet)
+			if (desertPlanet)
 			{
 				for (int i = 0; i < 5 + random.Next(27); i++)
 				{
@@ -2997,7 +2996,7 @@ namespace Game
 					int iterations = mineral == 1 ? 16 : 1;
 					byte dropDirection = (byte) random.Next(4);
 
-					for (int maximum = 0; maximum < mineralRadius; maximum++)
+					for (int step = 0; step < mineralRadius; step++)
 					{
 						switch (dropDirection)
 						{
@@ -3061,7 +3060,7 @@ namespace Game
 			}
 
 			// Creates random blotches of buildings
-			bool secondRandom = false;
+			bool foundBuilding = false;
 			bool foundArtificialSource = false;
 
 			if (hasCivilisation)
@@ -3075,7 +3074,7 @@ namespace Game
 
 					byte direction = (byte) random.Next(4);
 
-					int randomProvider = 1;
+					int stepsUntilTurn = 1;
 
 					for (int j = 0; j < 50; j++)
 					{
@@ -3139,19 +3138,19 @@ namespace Game
 							{
 								entity.SetGroundRaw(seedX, seedZ, 192);
 								entity.SetAirRaw(seedX, seedZ, random.Next(2) == 0 ? (byte) 97 : clearTile);
-								secondRandom = true;
+								foundBuilding = true;
 							}
 						}
 
 						// This counter turns the walk every other step.
-						if (randomProvider <= 0)
+						if (stepsUntilTurn <= 0)
 						{
 							direction = (byte) random.Next(4);
-							randomProvider = 1;
+							stepsUntilTurn = 1;
 						}
 						else
 						{
-							randomProvider--;
+							stepsUntilTurn--;
 						}
 					}
 				}
@@ -3159,7 +3158,7 @@ namespace Game
 
 			// Civilisation survives only if at least one building tile and at least one 103 source
 			// were placed.
-			if (!secondRandom || !foundArtificialSource)
+			if (!foundBuilding || !foundArtificialSource)
 			{
 				entity.hasCivilisation = false;
 			}
@@ -3226,7 +3225,7 @@ namespace Game
 
 			// Maps with the flag set get one more 176 tile at a random spot, but only if that spot
 			// is edge tile 102.
-			if (icePlanet)
+			if (desertPlanet)
 			{
 				int seedX = random.Next(0, 256);
 				int seedZ = random.Next(0, 64);
@@ -3253,7 +3252,7 @@ namespace Game
 			int seedZ = random.Next(0, 64);
 
 			byte direction = (byte) random.Next(4);
-			int randomProvider = 1;
+			int stepsUntilTurn = 1;
 
 			for (int i = 0; i < 50; i++)
 			{
@@ -3316,14 +3315,14 @@ namespace Game
 					}
 				}
 
-				if (randomProvider <= 0)
+				if (stepsUntilTurn <= 0)
 				{
 					direction = (byte) random.Next(4);
-					randomProvider = 1;
+					stepsUntilTurn = 1;
 				}
 				else
 				{
-					randomProvider--;
+					stepsUntilTurn--;
 				}
 			}
 		}
@@ -3345,7 +3344,7 @@ namespace Game
 				int seedZ = z;
 
 				int movementDirection = random.Next(8);
-				int toAdapt = movementDirection;
+				int startDirection = movementDirection;
 
 				for (int i = 0; i < countMax; i++)
 				{
@@ -3419,7 +3418,7 @@ namespace Game
 					// Otherwise it takes a random heading.
 					if (random.Next(2) == 0)
 					{
-						movementDirection = toAdapt;
+						movementDirection = startDirection;
 					}
 					else
 					{
@@ -3692,7 +3691,7 @@ namespace Game
 					int iterations = mineral == 1 ? 16 : 1;
 					byte dropDirection = (byte) random.Next(4);
 
-					for (int maximum = 0; maximum < mineralRadius; maximum++)
+					for (int step = 0; step < mineralRadius; step++)
 					{
 						switch (dropDirection)
 						{
@@ -3734,10 +3733,10 @@ namespace Game
 								break;
 						}
 
-						byte airTile = entity.GetGroundRaw(cx, cz);
+						byte groundTile = entity.GetGroundRaw(cx, cz);
 
 						// Minerals only land on the island land types, never on water tile 1.
-						if (airTile == 99 || airTile == 100 || airTile == 101 || airTile == 191)
+						if (groundTile == 99 || groundTile == 100 || groundTile == 101 || groundTile == 191)
 						{
 							entity.SetGroundRaw(cx, cz, mineral);
 						}
@@ -3830,15 +3829,15 @@ namespace Game
 			{
 				for (int i = 0; i < random.Next(64); i++)
 				{
-					int x2 = random.Next(0, 256);
-					int z2 = random.Next(0, 64);
+					int treeX = random.Next(0, 256);
+					int treeZ = random.Next(0, 64);
 
 					// Just a failsafe check, probably never happens
-					if (x2 > 0 && z2 > 0 && x2 < 255 && z2 < 63)
+					if (treeX > 0 && treeZ > 0 && treeX < 255 && treeZ < 63)
 					{
-						if (entity.GetGroundRaw(x2, z2) == 98 || entity.GetGroundRaw(x2, z2) == 99)
+						if (entity.GetGroundRaw(treeX, treeZ) == 98 || entity.GetGroundRaw(treeX, treeZ) == 99)
 						{
-							entity.SetAirRaw(x2, z2, random.Next(2) == 0 ? (byte) 116 : (byte) 120);
+							entity.SetAirRaw(treeX, treeZ, random.Next(2) == 0 ? (byte) 116 : (byte) 120);
 						}
 					}
 				}
@@ -4053,29 +4052,29 @@ namespace Game
 				}
 			}
 
-			int seedX = 16;
+			int stringerCount = 16;
 			int stringerLength = 10;
 			float start = 63;
-			int dToAStart = 0;
+			int angle = 0;
 			// The first material is chosen once here and then re-chosen only every 51 rings.
 			byte chosenMaterial = mineralList[random.Next(mineralList.Length)];
-			int randomThing = 0;
+			int sinceChange = 0;
 
 			// The spiral runs 62 rings, radius 63 down to 2. Each ring turns 20 degrees further
 			// and draws 16 stringers on a random half of the rings.
 			while (start > 1)
 			{
-				int seedZ = (int) (32 + Math.Sin(dToAStart * (Math.PI / 180)) * start * 0.5);
+				int seedZ = (int) (32 + Math.Sin(angle * (Math.PI / 180)) * start * 0.5);
 
 				if (random.Next(2) == 0)
 				{
-					for (byte stringers = 0; stringers < seedX; stringers++)
+					for (byte stringers = 0; stringers < stringerCount; stringers++)
 					{
-						int cx = (int) (64 + Math.Cos(dToAStart * (Math.PI / 180)) * start);
+						int cx = (int) (64 + Math.Cos(angle * (Math.PI / 180)) * start);
 						int cz = seedZ;
 						byte dropDirection = (byte) random.Next(4);
 
-						for (byte maximum = 0; maximum < stringerLength; maximum++)
+						for (byte step = 0; step < stringerLength; step++)
 						{
 							switch (dropDirection)
 							{
@@ -4143,15 +4142,15 @@ namespace Game
 					}
 				}
 
-				if (randomThing > 50)
+				if (sinceChange > 50)
 				{
 					chosenMaterial = mineralList[random.Next(mineralList.Length)];
-					randomThing = 0;
+					sinceChange = 0;
 				}
 
-				randomThing++;
+				sinceChange++;
 
-				dToAStart += 20;
+				angle += 20;
 				start--;
 			}
 
@@ -5026,18 +5025,18 @@ namespace Game
 			}
 
 			// Spawn port generation
-			int direction2 = random.Next(360);
-			int distance2 = 11;
-			int cx2 = 32 + (int) (Math.Cos(direction2 * (Math.PI / 180)) * distance2 * 2);
-			int cz2 = 16 + (int) (Math.Sin(direction2 * (Math.PI / 180)) * distance2);
+			int portDirection = random.Next(360);
+			int portDistance = 11;
+			int portX = 32 + (int) (Math.Cos(portDirection * (Math.PI / 180)) * portDistance * 2);
+			int portZ = 16 + (int) (Math.Sin(portDirection * (Math.PI / 180)) * portDistance);
 
 			// Because it'll probably spawn inside of the entity otherwise
-			GenerateRandomFilledCircle(entity, cx2, cz2, 98, 7);
+			GenerateRandomFilledCircle(entity, portX, portZ, 98, 7);
 
-			entity.SetGround(cx2 - 1, cz2, 109);
-			entity.SetGround(cx2 - 1, cz2 - 1, 109);
-			entity.SetGround(cx2, cz2 - 1, 109);
-			entity.SetAir(cx2, cz2, 104);
+			entity.SetGround(portX - 1, portZ, 109);
+			entity.SetGround(portX - 1, portZ - 1, 109);
+			entity.SetGround(portX, portZ - 1, 109);
+			entity.SetAir(portX, portZ, 104);
 		}
 
 		/// <summary>
@@ -5131,7 +5130,7 @@ namespace Game
 					int iterations = mineral == 1 ? 16 : 1;
 					byte dropDirection = (byte) random.Next(4);
 
-					for (int maximum = 0; maximum < mineralRadius; maximum++)
+					for (int step = 0; step < mineralRadius; step++)
 					{
 						switch (dropDirection)
 						{

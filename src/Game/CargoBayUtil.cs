@@ -15,8 +15,8 @@ namespace Game
 		{
 			// Each row of startingCargoBay is a resource and amount pair. The bay itself is not
 			// cleared first, so the amounts add to whatever is already held.
-			short start = (short)startingCargoBay.GetLength(0);
-			for (short i = 0; i < start; i++)
+			short rowCount = (short)startingCargoBay.GetLength(0);
+			for (short i = 0; i < rowCount; i++)
 			{
 				Give(startingCargoBay[i, 0], startingCargoBay[i, 1]);
 			}

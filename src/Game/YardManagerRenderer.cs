@@ -43,13 +43,13 @@ namespace Game
 		/// </summary>
 		private void DrawFittingInterface(int boxStartX, int boxStartY, int boxEndX)
 		{
-			const int width = 4;
+			const int height = 4;
 			const int baseOffset = 5;
 			Graphics2D.DrawRoundedBox(ProgramState.neutralInterfaceColour, boxStartX, boxStartY, boxEndX, boxStartY + 16);
 			Graphics2D.DrawText(ProgramState.language.GetText("yardManager"), boxStartX + 2, boxStartY + 1);
 			Graphics2D.DrawColouredRightText(ProgramState.language.GetText("chits") + ": ¢" + GameState.chits.ToString(), ImageConstants.SPRITE_4, boxEndX - 2, boxStartY + 1);
-			Graphics2D.DrawBox(ImageConstants.SPRITE_0, boxStartX + 2, boxStartY + 3, boxEndX - 23, boxStartY + 5 + width);
-			Graphics2D.DrawRoundedBox(ImageConstants.SPRITE_0, boxEndX - 22, boxStartY + 3, boxEndX - 2, boxStartY + 3 + width + 4);
+			Graphics2D.DrawBox(ImageConstants.SPRITE_0, boxStartX + 2, boxStartY + 3, boxEndX - 23, boxStartY + 5 + height);
+			Graphics2D.DrawRoundedBox(ImageConstants.SPRITE_0, boxEndX - 22, boxStartY + 3, boxEndX - 2, boxStartY + 3 + height + 4);
 
 			if(GameState.currentMenu != null)
 			{

@@ -101,19 +101,19 @@ namespace Game.Spacejack
             {
                 int destinationX;
                 int destinationY;
-                bool point = false;
+                bool sideways = false;
 
                 switch (currentPlayerNumber)
                 {
-                    case 1: destinationX = 21; destinationY = 13; point = true; break;
+                    case 1: destinationX = 21; destinationY = 13; sideways = true; break;
                     case 2: destinationX = midScreenX + 20; destinationY = 13; break;
-                    case 3: destinationX = screenWidth - 21; destinationY = 35; point = true; break;
+                    case 3: destinationX = screenWidth - 21; destinationY = 35; sideways = true; break;
                     default: destinationX = midScreenX - 20; destinationY = 36; break;
                 }
 
                 // Every card starts at the deck position (midScreenX, 24) and travels to its
                 // seat's slot.
-                var card = new Card(GetRandomCard(), shown, midScreenX, 24, destinationX, destinationY, point);
+                var card = new Card(GetRandomCard(), shown, midScreenX, 24, destinationX, destinationY, sideways);
                 SpacejackGameState.allCards[SpacejackGameState.lastCard] = card;
                 // lastCards holds each seat's next free slot. A hand has five slots, so a seat
                 // takes at most five cards per round.
@@ -327,7 +327,7 @@ namespace Game.Spacejack
                                 var faceCountHands = new byte[4];
                                 var faceCardHands = new byte[4];
                                 var faceTotalHands = new int[4];
-                                var highestFaceCardValueFound = false;
+                                var aceFound = false;
 
                                 for (int playerNumber = 0; playerNumber < winnerCount; playerNumber++)
                                 {
@@ -344,10 +344,10 @@ namespace Game.Spacejack
                                                 // unique, so a hand's sum shows exactly which aces
                                                 // it holds. Diamonds plus clubs gives 6, and no
                                                 // other set of aces can make 6.
-                                                case 13: { faceCardHands[winners[playerNumber]] += 2; highestFaceCardValueFound = true; break; }
-                                                case 26: { faceCardHands[winners[playerNumber]] += 4; highestFaceCardValueFound = true; break; }
-                                                case 39: { faceCardHands[winners[playerNumber]] += 8; highestFaceCardValueFound = true; break; }
-                                                default: { faceCardHands[winners[playerNumber]] += 1; highestFaceCardValueFound = true; break; }
+                                                case 13: { faceCardHands[winners[playerNumber]] += 2; aceFound = true; break; }
+                                                case 26: { faceCardHands[winners[playerNumber]] += 4; aceFound = true; break; }
+                                                case 39: { faceCardHands[winners[playerNumber]] += 8; aceFound = true; break; }
+                                                default: { faceCardHands[winners[playerNumber]] += 1; aceFound = true; break; }
                                             }
 
                                             // The face ranges 0-12, 13-25, 26-38 and 39-51 are the
@@ -401,7 +401,7 @@ namespace Game.Spacejack
                                 {
                                     // The highest weighted ace sum wins. The strict comparison
                                     // leaves an equal sum with the earlier seat.
-                                    if (highestFaceCardValueFound)
+                                    if (aceFound)
                                     {
                                         actualWinner = 0;
                                         var highestFaceCardValue = faceCardHands[actualWinner];
