@@ -961,8 +961,8 @@ namespace Startron
             if (millis >= lastMovementUpdate + 30)
             {
                 // Places each orbiting entity on an ellipse from its angle in degrees. y is halved
-                // to flatten the orbit. For example, angle 90 and distance 100 give x = 100 and y = 0. Angle 0 gives x = 0
-                // and y = -50.
+                // to flatten the orbit. For example, angle 90 and distance 100 give x = 100 and
+                // y = 0. Angle 0 gives x = 0 and y = -50.
                 if (inSystem.entities.Length > 0) 
                 {
                     foreach (Entity entity in inSystem.entities) 
